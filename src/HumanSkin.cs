@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class HumanSkin : MonoBehaviour
+{
+    public BloodType bloodType;
+    
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+}
