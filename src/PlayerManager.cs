@@ -6,6 +6,7 @@ using UnityEngine;
 /// </summary>
 public interface IDestructibleObjects
 {
+    int hp { get; set; }
     void BeAttack(int attack);
 }
 
@@ -269,7 +270,7 @@ public class PlayerManager : MonoBehaviour, IDestructibleObjects
         {
             hp -= attack;
             playerController.BeAttack();
-            if (GameManager.instance.gameMode == GameMode.Tasking)
+            if (GameManager.instance.gameMode == GameMode.Task)
             {
                 if (inSmoking)
                 {
@@ -393,14 +394,14 @@ public class PlayerManager : MonoBehaviour, IDestructibleObjects
                     bool update = false;
                     bool human = findHumanSkin.transform.root.GetComponent<Woman>().human;
                     staSmokingTime += Time.deltaTime;
-                    // Every smokingTime seconds, a Tasking task gets +1 and hp gets +5 capped at
-                    // maxHp, e.g. 98/100 becomes 100.
+                    // Every smokingTime seconds, in Task mode the skin's sub-task gets +1 and hp gets +5
+                    // capped at maxHp, e.g. 98/100 becomes 100.
                     if (staSmokingTime > smokingTime)
                     {
                         staSmokingTime = 0;
                         update = true;
                         //执行任务
-                        if (GameManager.instance.gameMode == GameMode.Tasking)
+                        if (GameManager.instance.gameMode == GameMode.Task)
                         {
                             TaskManager.instance.SetTasking(humanSkin.bloodType, 1);
                         }

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary> 受吸部位 </summary>
+public enum BloodType
+{
+    Arm
+}

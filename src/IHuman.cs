@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary> 人物 </summary>
+public interface IHuman
+{
+    GameObject eye { get; }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary> 人物武器 </summary>
+public interface IHumanWeapon
+{
+    bool use { get; set; }
+}

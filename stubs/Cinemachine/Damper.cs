@@ -1,0 +1,26 @@
+// Stand-in for Cinemachine.Utility: the damping and vector helpers the scripts call.
+using UnityEngine;
+
+namespace Cinemachine.Utility
+{
+    public static class Damper
+    {
+        /// <summary> The part of initial that is covered in deltaTime when it decays with the given time constant. </summary>
+        public static float Damp(float initial, float dampTime, float deltaTime)
+        {
+            if (dampTime <= 0f)
+            {
+                return initial;
+            }
+            return initial * (1f - (float)System.Math.Exp(-deltaTime / dampTime));
+        }
+    }
+
+    public static class UnityVectorExtensions
+    {
+        public static Vector3 ProjectOntoPlane(this Vector3 vector, Vector3 planeNormal)
+        {
+            return Vector3.ProjectOnPlane(vector, planeNormal);
+        }
+    }
+}

@@ -1,0 +1,169 @@
+// Stand-in for UnityEngine.Animator: a current state per layer whose normalized time grows by
+// deltaTime x speed (one-second clips), kept parameters and layer weights, and, in place of the
+// controller asset, a table of transitions that the example gives it.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public sealed class Animator : Behaviour
+    {
+        public const float blendTime = 0.25f;
+        public float speed = 1f;
+        private readonly Dictionary<int, Layer> layers = new Dictionary<int, Layer>();
+        private readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
+        private readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+        private readonly Dictionary<int, float> weights = new Dictionary<int, float>();
+        private List<Transition> transitions = new List<Transition>();
+        private bool held;
+
+        private struct Layer
+        {
+            public string state;
+            public float time;
+            public string next;
+            public float blend;
+        }
+
+        private struct Transition
+        {
+            public string from;
+            public string to;
+            public string parameter;
+            public bool value;
+        }
+
+        /// <summary>
+        /// Base-layer transition from a state (null: any state) to another, when a bool has a value
+        /// (null: when the clip ends), after a short blend.
+        /// </summary>
+        public void AddTransition(string from, string to, string parameter = null, bool value = true)
+        {
+            transitions.Add(new Transition { from = from, to = to, parameter = parameter, value = value });
+        }
+
+        private Layer Get(int layer)
+        {
+            return layers.TryGetValue(layer, out Layer l) ? l : new Layer { state = "" };
+        }
+
+        public void Play(string stateName)
+        {
+            held = false;
+            if (Get(0).state != stateName)
+            {
+                Play(stateName, 0, 0f);
+            }
+        }
+
+        public void Play(string stateName, int layer, float normalizedTime)
+        {
+            held = false;
+            layers[layer < 0 ? 0 : layer] = new Layer { state = stateName, time = normalizedTime };
+        }
+
+        public void StartPlayback()
+        {
+            held = true;
+        }
+
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+        {
+            Layer l = Get(layerIndex);
+            return new AnimatorStateInfo(l.state, l.time);
+        }
+
+        public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex)
+        {
+            Layer l = Get(layerIndex);
+            return new AnimatorStateInfo(l.next ?? "", 0f);
+        }
+
+        public bool GetBool(string name)
+        {
+            return bools.TryGetValue(name, out bool v) && v;
+        }
+
+        public void SetBool(string name, bool value)
+        {
+            bools[name] = value;
+        }
+
+        public float GetFloat(string name)
+        {
+            return floats.TryGetValue(name, out float v) ? v : 0f;
+        }
+
+        public void SetFloat(string name, float value)
+        {
+            floats[name] = value;
+        }
+
+        public void SetFloat(string name, float value, float dampTime, float deltaTime)
+        {
+            float current = GetFloat(name);
+            floats[name] = current + (value - current) * Mathf.Clamp01(dampTime > 0f ? deltaTime / dampTime : 1f);
+        }
+
+        public void SetLayerWeight(int layerIndex, float weight)
+        {
+            weights[layerIndex] = weight;
+        }
+
+        public float GetLayerWeight(int layerIndex)
+        {
+            return weights.TryGetValue(layerIndex, out float w) ? w : layerIndex == 0 ? 1f : 0f;
+        }
+
+        internal override void Tick(float deltaTime)
+        {
+            if (held)
+            {
+                return;
+            }
+            foreach (int index in new List<int>(layers.Keys))
+            {
+                Layer l = layers[index];
+                l.time += deltaTime * speed;
+                if (index == 0 && l.next != null)
+                {
+                    l.blend += deltaTime;
+                    if (l.blend >= blendTime)
+                    {
+                        l = new Layer { state = l.next, time = l.blend };
+                    }
+                }
+                else if (index == 0)
+                {
+                    foreach (Transition t in transitions)
+                    {
+                        if ((t.from == null ? l.state != t.to : t.from == l.state)
+                            && (t.parameter == null ? l.time >= 1f : GetBool(t.parameter) == t.value))
+                        {
+                            l.next = t.to;
+                            l.blend = 0f;
+                            break;
+                        }
+                    }
+                }
+                layers[index] = l;
+            }
+        }
+    }
+
+    public struct AnimatorStateInfo
+    {
+        private readonly string name;
+        public float normalizedTime;
+
+        public AnimatorStateInfo(string name, float normalizedTime)
+        {
+            this.name = name;
+            this.normalizedTime = normalizedTime;
+        }
+
+        public bool IsName(string name)
+        {
+            return this.name == name;
+        }
+    }
+}

@@ -1,0 +1,107 @@
+// Stand-in for UnityEngine.Collider: a simple shape in world space, an axis-aligned box or a
+// segment with a radius (a sphere is a segment of no length).
+namespace UnityEngine
+{
+    public abstract class Collider : Component
+    {
+        public bool enabled = true;
+        public bool isTrigger;
+        public Vector3 center;
+
+        internal abstract Vector3 start { get; }
+        internal abstract Vector3 end { get; }
+        internal abstract float shapeRadius { get; }
+        /// <summary> Half the size of the box; none for a segment. </summary>
+        internal virtual Vector3 extents { get { return Vector3.zero; } }
+        internal bool isBox { get { return extents.magnitude > 0f; } }
+
+        internal Rigidbody attachedRigidbody
+        {
+            get
+            {
+                for (Transform t = transform; t != null; t = t.parent)
+                {
+                    Rigidbody body = t.GetComponent<Rigidbody>();
+                    if (body != null)
+                    {
+                        return body;
+                    }
+                }
+                return null;
+            }
+        }
+
+        internal float scale
+        {
+            get
+            {
+                Vector3 s = Vector3.one;
+                for (Transform t = transform; t != null; t = t.parent)
+                {
+                    s = Vector3.Scale(s, t.localScale);
+                }
+                return Mathf.Max(Mathf.Abs(s.x), Mathf.Max(Mathf.Abs(s.y), Mathf.Abs(s.z)));
+            }
+        }
+
+        /// <summary> Distance from a point to the shape; 0 or less inside it. </summary>
+        internal float Distance(Vector3 p)
+        {
+            if (isBox)
+            {
+                Vector3 c = start;
+                Vector3 e = extents;
+                Vector3 d = new Vector3(Mathf.Max(Mathf.Abs(p.x - c.x) - e.x, 0f), Mathf.Max(Mathf.Abs(p.y - c.y) - e.y, 0f), Mathf.Max(Mathf.Abs(p.z - c.z) - e.z, 0f));
+                return d.magnitude;
+            }
+            Vector3 a = start;
+            Vector3 ab = end - a;
+            float len = Vector3.Dot(ab, ab);
+            float t = len > 0f ? Mathf.Clamp01(Vector3.Dot(p - a, ab) / len) : 0f;
+            return (p - (a + ab * t)).magnitude - shapeRadius;
+        }
+
+        internal bool Overlaps(Collider other)
+        {
+            if (isBox && other.isBox)
+            {
+                Vector3 d = start - other.start;
+                Vector3 e = extents + other.extents;
+                return Mathf.Abs(d.x) <= e.x && Mathf.Abs(d.y) <= e.y && Mathf.Abs(d.z) <= e.z;
+            }
+            Collider seg = isBox ? other : this;
+            Collider shape = isBox ? this : other;
+            for (int i = 0; i <= 8; i++)
+            {
+                Vector3 p = Vector3.Lerp(seg.start, seg.end, i / 8f);
+                if (shape.Distance(p) <= seg.shapeRadius)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary> Distance along a ray to the shape's surface; none when the ray starts inside. </summary>
+        internal bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, out float distance)
+        {
+            distance = 0f;
+            if (Distance(origin) <= 0f)
+            {
+                return false;
+            }
+            float step = Mathf.Max(0.002f, Mathf.Min(shapeRadius > 0f ? shapeRadius : extents.magnitude, 0.05f) / 4f);
+            for (float d = 0f; d <= maxDistance; d += step)
+            {
+                float gap = Distance(origin + direction * d);
+                if (gap <= 0f)
+                {
+                    distance = d;
+                    return true;
+                }
+                d += Mathf.Max(0f, gap - step);
+            }
+            return false;
+        }
+    }
+}
