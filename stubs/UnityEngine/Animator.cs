@@ -152,7 +152,6 @@ namespace UnityEngine
 
     public struct AnimatorStateInfo
     {
-        private readonly string name;
         public float normalizedTime;
 
         public AnimatorStateInfo(string name, float normalizedTime)
@@ -160,6 +159,9 @@ namespace UnityEngine
             this.name = name;
             this.normalizedTime = normalizedTime;
         }
+
+        /// <summary> The state's name, for what the example shows. </summary>
+        public string name { get; }
 
         public bool IsName(string name)
         {

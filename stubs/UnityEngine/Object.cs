@@ -68,6 +68,25 @@ namespace UnityEngine
             });
         }
 
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            System.Collections.Generic.List<T> found = new System.Collections.Generic.List<T>();
+            foreach (GameObject go in Engine.objects)
+            {
+                if (go.activeInHierarchy)
+                {
+                    foreach (Component c in go.components)
+                    {
+                        if (c is T t && !c.destroyed)
+                        {
+                            found.Add(t);
+                        }
+                    }
+                }
+            }
+            return found.ToArray();
+        }
+
         public static void Destroy(Object obj, float t = 0f)
         {
             Engine.Destroy(obj, t);

@@ -94,7 +94,8 @@ namespace UnityEngine
         private static float Wrap(float a)
         {
             a %= 360f;
-            return a < 0 ? a + 360f : a;
+            a = a < 0 ? a + 360f : a;
+            return a >= 359.9999f ? 0f : a;
         }
 
         public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)

@@ -1,0 +1,171 @@
+using System;
+using Example;
+using UnityEngine;
+using Xunit;
+
+public class MainMenuTests : Play
+{
+    public MainMenuTests()
+    {
+        Open();
+    }
+
+    [Fact]
+    public void M1_StartTaskStoresTheLastUnlockedLevelAfterTheFirstPlayCallback()
+    {
+        PlayerPrefs.SetInt("UnlockLevel1", 1);
+        PlayerPrefs.SetInt("UnlockLevel3", 1);
+        Do("click StartTask");
+        Assert.Equal(1, PlayerPrefs.GetInt("FirstPlay"));
+        Assert.Equal(1, PlayerPrefs.GetInt("SelectLevel"));
+        Assert.Contains("Loading", Commands.Show());
+        Do("wait 2");
+        Assert.Contains("'TaskMode'", output.ToString());
+    }
+
+    [Fact]
+    public void M1_WithEveryLevelUnlockedSelectLevelIsLeftAsItWas()
+    {
+        for (int i = 0; i < 6; i++)
+        {
+            PlayerPrefs.SetInt("UnlockLevel" + i, 1);
+        }
+        PlayerPrefs.SetInt("SelectLevel", 4);
+        PlayerPrefs.SetInt("FirstPlay", 1);
+        Do("click StartTask");
+        Assert.Equal(4, PlayerPrefs.GetInt("SelectLevel"));
+        Assert.DoesNotContain("Appconfigs", output.ToString());
+    }
+
+    [Fact]
+    public void M2_StartBattleStoresLevelZeroAndLoadsBattleMode()
+    {
+        PlayerPrefs.SetInt("SelectLevel", 3);
+        Do("click StartBattle", "wait 2");
+        Assert.Equal(0, PlayerPrefs.GetInt("SelectLevel"));
+        Assert.Contains("'BattleMode'", output.ToString());
+    }
+
+    [Fact]
+    public void M3_SoundAndMusicFlipStoreAndSwapTheirSprites()
+    {
+        Do("click Sound", "click Music");
+        Assert.Equal(0, PlayerPrefs.GetInt("Sound", 1));
+        Assert.Equal(0, PlayerPrefs.GetInt("Music", 1));
+        Assert.Equal("SoundOff", SpriteOf("Sound").name);
+        Assert.Contains("Sound: BGM (paused)", Commands.Show());
+        Do("click Music");
+        Assert.Equal(1, PlayerPrefs.GetInt("Music"));
+        Assert.Equal("MusicOn", SpriteOf("Music").name);
+        Assert.Contains("Sound: BGM\n", Commands.Show().Replace("\r", ""));
+    }
+
+    [Fact]
+    public void M3_MusicStoredOffIsNotPlayedAtStart()
+    {
+        PlayerPrefs.SetInt("Music", 0);
+        Open();
+        Assert.DoesNotContain("Sound: BGM", Commands.Show());
+    }
+
+    [Fact]
+    public void M4_ALockedLevelIsUnlockedThroughTheDialogAndThenStarts()
+    {
+        Do("click SelectLevel", "wait 1.2", "click Level3");
+        Assert.True(OnScreen("Unlock"));
+        Do("click Back");
+        Assert.False(OnScreen("Unlock"));
+        Do("click Level3", "click Unlock");
+        Assert.Equal(1, PlayerPrefs.GetInt("UnlockLevel3"));
+        Assert.False(OnScreen("Unlock"));
+        Assert.False(Commands.Find("Level3").transform.GetChild(1).gameObject.activeSelf);
+        Do("click Level3");
+        Assert.Equal(3, PlayerPrefs.GetInt("SelectLevel"));
+        Assert.Contains("Loading", Commands.Show());
+    }
+
+    [Fact]
+    public void M4_BackClosesLevelSelect()
+    {
+        Do("click SelectLevel", "wait 1.2", "click Back", "wait 1.2");
+        Assert.False(OnScreen("Level0"));
+        Assert.True(OnScreen("StartTask"));
+    }
+
+    [Fact]
+    public void M5_ALockedTopIsPreviewedRevertedOnBackAndKeptOnceUnlocked()
+    {
+        Do("click WomanShop", "wait 1.2", "click Top1");
+        Assert.Contains("Woman: Bottom0, Top1", Commands.Show());
+        Assert.True(OnScreen("UnlockTop"));
+        Assert.Equal(0, PlayerPrefs.GetInt("UpBodySkinSet"));
+        Do("click Back", "wait 1.2");
+        Assert.Contains("Woman: Top0, Bottom0", Commands.Show());
+        Do("click WomanShop", "wait 1.2", "click Top1", "click UnlockTop");
+        Assert.Equal(1, PlayerPrefs.GetInt("UnlockUpBodySkin1"));
+        Assert.Equal(1, PlayerPrefs.GetInt("UpBodySkinSet"));
+        Assert.False(OnScreen("UnlockTop"));
+    }
+
+    [Fact]
+    public void M5_AnUnlockedBottomIsSavedAndATopTakesTheMosaicOff()
+    {
+        PlayerPrefs.SetInt("UnlockDownBodySkin2", 1);
+        Do("click WomanShop", "wait 1.2", "click Bottom2");
+        Assert.Equal(2, PlayerPrefs.GetInt("DownBodySkinSet"));
+        Assert.False(OnScreen("UnlockBottom"));
+        WomanShopUI shop = UnityEngine.Object.FindObjectsOfType<WomanShopUI>()[0];
+        shop.woman.GetComponent<Mosaic>().OpenMosaic();
+        Do("click Top0");
+        Assert.DoesNotContain("Mosaic", Commands.Show());
+    }
+
+    [Fact]
+    public void M6_PlayerShopWrapsShowsAttributesAndUnlocksASkin()
+    {
+        Do("click PlayerShop", "wait 1.2", "click Previous");
+        Assert.Contains("Name: Tiger mosquito", Commands.Show());
+        Assert.Contains("HpBar 75%", Commands.Show());
+        Assert.Equal("Unlock", SpriteOf("Select").name);
+        Do("click Next");
+        Assert.Contains("Name: Common mosquito", Commands.Show());
+        Do("click Next", "click Select");
+        Assert.Equal(1, PlayerPrefs.GetInt("UnlockPlayerSkin1"));
+        Assert.Equal(1, PlayerPrefs.GetInt("PlayerSkinSet"));
+        Assert.Equal("InUse", SpriteOf("Select").name);
+        Do("click Next", "click Select");
+        Assert.Equal(0, PlayerPrefs.GetInt("PlayerSkinSet"));
+    }
+
+    [Fact]
+    public void M6_TheRecommendPanelsRequestOpensThePlayerShop()
+    {
+        RecommendState.goPlayerShop = true;
+        Do("wait 1.2");
+        Assert.False(RecommendState.goPlayerShop);
+        Assert.True(OnScreen("Previous"));
+    }
+
+    [Fact]
+    public void M7_TheMenuWomanWavesWinksAndTurnsWithinLimits()
+    {
+        string seen = "";
+        for (int i = 0; i < 60; i++)
+        {
+            Do("wait 0.1");
+            seen += Commands.Show();
+        }
+        Assert.Contains("face Hello; pose Hello", seen);
+        Assert.Contains("face Wink; pose Idel", seen);
+        Do("drag 300 0");
+        Assert.Contains("turned (0.00, 60.00, 0.00)", Commands.Show());
+    }
+
+    [Fact]
+    public void M8_MoreInfoCallsTheServiceLineAndBattleModeIsUnlocked()
+    {
+        Do("click MoreInfo", "click UnlockBattle");
+        Assert.Contains("Kefu", output.ToString());
+        Assert.Contains("UnlockBattleMode=1", System.IO.File.ReadAllText(Environment.GetEnvironmentVariable("PLAYERPREFS_FILE")));
+    }
+}
