@@ -13,20 +13,22 @@ namespace Example
     /// <summary> The typed commands: a person's taps, stick and drags, waiting, and what the screen shows. </summary>
     public static class Commands
     {
-        public struct Slide
+        public struct Panel
         {
             public string clip;
             public bool hides;
         }
 
         /// <summary> Panels that an animator slides in or out, so show knows whether they are on screen. </summary>
-        public static readonly Dictionary<Animator, Slide> slides = new Dictionary<Animator, Slide>();
+        public static readonly Dictionary<Animator, Panel> slides = new Dictionary<Animator, Panel>();
         /// <summary> The scene's UI root. </summary>
         public static Transform canvas;
+        /// <summary> The scene's music. </summary>
+        public static AudioSource music;
         /// <summary> What a person sees outside the UI, given by the scene. </summary>
         public static Func<IEnumerable<string>> world;
 
-        public const string help = "commands: click NAME, down NAME, up NAME, stick H V, drag DX DY, wait SECONDS, show, quit";
+        public const string help = "commands: click NAME, down NAME, up NAME, slide NAME VALUE, stick H V, drag DX DY, wait SECONDS, show, quit";
 
         /// <summary> Runs one typed line; false once it is quit. </summary>
         public static bool Run(string line)
@@ -44,6 +46,9 @@ namespace Example
                     case "down":
                     case "up":
                         Press(w[0], w[1]);
+                        break;
+                    case "slide":
+                        Slide(w[1], Number(w[2]));
                         break;
                     case "stick":
                         Stick(Number(w[1]), Number(w[2]));
@@ -94,6 +99,21 @@ namespace Example
             ETCInput.SetAxis("Vertical", v);
             Input.SetAxis("Horizontal", h);
             Input.SetAxis("Vertical", v);
+        }
+
+        /// <summary> Drags the slider of that name on screen to a value. </summary>
+        public static void Slide(string name, float value)
+        {
+            foreach (Slider slider in canvas.GetComponentsInChildren<Slider>())
+            {
+                if (slider.name == name && Visible(slider.transform))
+                {
+                    slider.value = value;
+                    Engine.Frame();
+                    return;
+                }
+            }
+            Console.WriteLine("no slider " + name + " on screen");
         }
 
         /// <summary> A one-finger drag: a touch begins, moves ten pixels a frame, then ends. </summary>
@@ -170,7 +190,7 @@ namespace Example
             for (; t != null; t = t.parent)
             {
                 Animator a = t.GetComponent<Animator>();
-                if (a != null && slides.TryGetValue(a, out Slide s))
+                if (a != null && slides.TryGetValue(a, out Panel s))
                 {
                     AnimatorStateInfo info = a.GetCurrentAnimatorStateInfo(0);
                     if ((info.IsName(s.clip) && info.normalizedTime >= 0.5f) == s.hides)
@@ -204,12 +224,9 @@ namespace Example
                     sb.AppendLine(line);
                 }
             }
-            foreach (AudioSource source in UnityEngine.Object.FindObjectsOfType<AudioSource>())
+            if (music.state != "")
             {
-                if (source.state != "")
-                {
-                    sb.AppendLine("Sound: " + source.state);
-                }
+                sb.AppendLine("Music: " + music.state);
             }
             return sb.ToString();
         }

@@ -102,6 +102,7 @@ namespace Example
             ui.selectLevelUI = selectLevel;
             ui.unlockLevelUI = unlockLevel;
             ui.loadSceneUI = loading;
+            Commands.music = manager.GetComponent<AudioSource>();
 
             Commands.world = () => World(woman, camera, mosquitoes);
         }

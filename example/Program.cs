@@ -9,6 +9,8 @@ namespace Example
         public static void Register()
         {
             Engine.AddScene("MainMenu", MainMenuScene.Build);
+            Engine.AddScene("TaskMode", GameScene.TaskMode);
+            Engine.AddScene("BattleMode", GameScene.BattleMode);
         }
 
         public static void Main()

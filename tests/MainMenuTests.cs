@@ -53,11 +53,11 @@ public class MainMenuTests : Play
         Assert.Equal(0, PlayerPrefs.GetInt("Sound", 1));
         Assert.Equal(0, PlayerPrefs.GetInt("Music", 1));
         Assert.Equal("SoundOff", SpriteOf("Sound").name);
-        Assert.Contains("Sound: BGM (paused)", Commands.Show());
+        Assert.Contains("Music: BGM (paused)", Commands.Show());
         Do("click Music");
         Assert.Equal(1, PlayerPrefs.GetInt("Music"));
         Assert.Equal("MusicOn", SpriteOf("Music").name);
-        Assert.Contains("Sound: BGM\n", Commands.Show().Replace("\r", ""));
+        Assert.Contains("Music: BGM\n", Commands.Show().Replace("\r", ""));
     }
 
     [Fact]
@@ -65,7 +65,7 @@ public class MainMenuTests : Play
     {
         PlayerPrefs.SetInt("Music", 0);
         Open();
-        Assert.DoesNotContain("Sound: BGM", Commands.Show());
+        Assert.DoesNotContain("Music: BGM", Commands.Show());
     }
 
     [Fact]

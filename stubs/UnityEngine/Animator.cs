@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.Animator: a current state per layer whose normalized time grows by
-// deltaTime x speed (one-second clips), kept parameters and layer weights, and, in place of the
-// controller asset, a table of transitions that the example gives it.
+// deltaTime x speed (one-second clips) on each of four layers, kept parameters and layer weights,
+// and, in place of the controller asset, a table of transitions and motions that the example gives it.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -9,11 +9,12 @@ namespace UnityEngine
     {
         public const float blendTime = 0.25f;
         public float speed = 1f;
-        private readonly Dictionary<int, Layer> layers = new Dictionary<int, Layer>();
+        private Layer[] layers = { new Layer { state = "" }, new Layer { state = "" }, new Layer { state = "" }, new Layer { state = "" } };
         private readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
         private readonly Dictionary<string, float> floats = new Dictionary<string, float>();
         private readonly Dictionary<int, float> weights = new Dictionary<int, float>();
         private List<Transition> transitions = new List<Transition>();
+        private List<Motion> motions = new List<Motion>();
         private bool held;
 
         private struct Layer
@@ -32,6 +33,20 @@ namespace UnityEngine
             public bool value;
         }
 
+        private struct Motion
+        {
+            public int layer;
+            public Transform bone;
+            public Vector3 rest;
+            public Vector3 reach;
+        }
+
+        /// <summary> A clip on the layer swings the bone out by reach and back once a cycle, as far as the layer's weight. </summary>
+        public void AddMotion(int layer, Transform bone, Vector3 reach)
+        {
+            motions.Add(new Motion { layer = layer, bone = bone, rest = bone.localPosition, reach = reach });
+        }
+
         /// <summary>
         /// Base-layer transition from a state (null: any state) to another, when a bool has a value
         /// (null: when the clip ends), after a short blend.
@@ -43,7 +58,7 @@ namespace UnityEngine
 
         private Layer Get(int layer)
         {
-            return layers.TryGetValue(layer, out Layer l) ? l : new Layer { state = "" };
+            return layers[layer];
         }
 
         public void Play(string stateName)
@@ -120,7 +135,7 @@ namespace UnityEngine
             {
                 return;
             }
-            foreach (int index in new List<int>(layers.Keys))
+            for (int index = 0; index < layers.Length; index++)
             {
                 Layer l = layers[index];
                 l.time += deltaTime * speed;
@@ -146,6 +161,11 @@ namespace UnityEngine
                     }
                 }
                 layers[index] = l;
+            }
+            foreach (Motion m in motions)
+            {
+                float swing = GetLayerWeight(m.layer) * 0.5f * (1f - (float)System.Math.Cos(2 * System.Math.PI * layers[m.layer].time));
+                m.bone.localPosition = m.rest + m.reach * swing;
             }
         }
     }

@@ -1,8 +1,7 @@
-// Stand-in for UnityEngine.AudioClip: a blank placeholder sound of one second.
+// Stand-in for UnityEngine.AudioClip: a blank placeholder sound.
 namespace UnityEngine
 {
     public sealed class AudioClip : Object
     {
-        public float length = 1f;
     }
 }

@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.AudioSource: plays blank clips for their length, or on while it loops.
+// Stand-in for UnityEngine.AudioSource: its blank clips have no length, so one is still playing
+// afterwards only while it loops.
 namespace UnityEngine
 {
     public sealed class AudioSource : Behaviour
@@ -6,28 +7,27 @@ namespace UnityEngine
         public AudioClip clip;
         public bool loop;
         private bool paused;
-        private float played = -1f;
+        private bool played;
 
         public bool isPlaying
         {
-            get { return played >= 0f && !paused; }
+            get { return played && loop && !paused; }
         }
 
-        /// <summary> The clip that is playing or paused, for what the example shows. </summary>
+        /// <summary> The clip played last, and whether it plays on, for what the example shows. </summary>
         public string state
         {
-            get { return played < 0f || clip == null ? "" : clip.name + (paused ? " (paused)" : ""); }
+            get { return !played || clip == null ? "" : clip.name + (paused ? " (paused)" : loop ? "" : " (played)"); }
         }
 
         public void Play()
         {
-            played = 0f;
+            played = true;
             paused = false;
         }
 
         public void PlayOneShot(AudioClip oneShot)
         {
-            clip = oneShot;
             Play();
         }
 
@@ -39,18 +39,6 @@ namespace UnityEngine
         public void UnPause()
         {
             paused = false;
-        }
-
-        internal override void Tick(float deltaTime)
-        {
-            if (isPlaying)
-            {
-                played += Engine.frameTime;
-                if (!loop && clip != null && played >= clip.length)
-                {
-                    played = -1f;
-                }
-            }
         }
     }
 }

@@ -61,12 +61,13 @@ namespace UnityEngine
             return (p - (a + ab * t)).magnitude - shapeRadius;
         }
 
-        internal bool Overlaps(Collider other)
+        /// <summary> Whether the shapes overlap, or come within margin of each other. </summary>
+        internal bool Overlaps(Collider other, float margin = 0f)
         {
             if (isBox && other.isBox)
             {
                 Vector3 d = start - other.start;
-                Vector3 e = extents + other.extents;
+                Vector3 e = extents + other.extents + Vector3.one * margin;
                 return Mathf.Abs(d.x) <= e.x && Mathf.Abs(d.y) <= e.y && Mathf.Abs(d.z) <= e.z;
             }
             Collider seg = isBox ? other : this;
@@ -74,7 +75,7 @@ namespace UnityEngine
             for (int i = 0; i <= 8; i++)
             {
                 Vector3 p = Vector3.Lerp(seg.start, seg.end, i / 8f);
-                if (shape.Distance(p) <= seg.shapeRadius)
+                if (shape.Distance(p) <= seg.shapeRadius + margin)
                 {
                     return true;
                 }

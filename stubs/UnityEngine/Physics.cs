@@ -1,12 +1,14 @@
 // Stand-in for UnityEngine.Physics: rays against the simple shapes, bodies moved by their
-// velocity, and trigger and collision messages each fixed step.
+// velocity, along each axis that no solid collider stops, and trigger and collision messages each fixed step
+// (two solid colliders touch within a millimetre).
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public static class Physics
     {
-        private static HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
+        public const float touch = 0.001f;
+        private static HashSet<(Collider, Collider, bool)> contacts = new HashSet<(Collider, Collider, bool)>();
 
         private static List<Collider> colliders
         {
@@ -42,16 +44,32 @@ namespace UnityEngine
 
         internal static void Step()
         {
+            List<Collider> all = colliders;
             foreach (GameObject go in Engine.objects.ToArray())
             {
                 Rigidbody body = go.GetComponent<Rigidbody>();
                 if (body != null && go.activeInHierarchy)
                 {
-                    go.transform.position += body.velocity * Engine.fixedTime;
+                    Collider own = go.GetComponent<Collider>();
+                    List<Collider> before = Blocking(own, all);
+                    Vector3 v = body.velocity;
+                    Vector3[] axes = { Vector3.right * v.x, Vector3.up * v.y, Vector3.forward * v.z };
+                    body.velocity = Vector3.zero;
+                    foreach (Vector3 part in axes)
+                    {
+                        go.transform.position += part * Engine.fixedTime;
+                        if (Blocking(own, all).Exists(c => !before.Contains(c)))
+                        {
+                            go.transform.position -= part * Engine.fixedTime;
+                        }
+                        else
+                        {
+                            body.velocity += part;
+                        }
+                    }
                 }
             }
-            List<Collider> all = colliders;
-            HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
+            HashSet<(Collider, Collider, bool)> now = new HashSet<(Collider, Collider, bool)>();
             for (int i = 0; i < all.Count; i++)
             {
                 for (int j = i + 1; j < all.Count; j++)
@@ -59,23 +77,40 @@ namespace UnityEngine
                     Collider a = all[i];
                     Collider b = all[j];
                     Rigidbody body = a.attachedRigidbody;
-                    if ((body == null || body != b.attachedRigidbody) && a.Overlaps(b))
+                    bool trigger = a.isTrigger || b.isTrigger;
+                    if ((body == null || body != b.attachedRigidbody) && a.Overlaps(b, trigger ? 0f : touch))
                     {
-                        now.Add((a, b));
-                        bool trigger = a.isTrigger || b.isTrigger;
-                        string message = trigger ? (contacts.Contains((a, b)) ? "OnTriggerStay" : "OnTriggerEnter") : "OnCollisionStay";
+                        now.Add((a, b, trigger));
+                        string message = trigger ? (contacts.Contains((a, b, true)) ? "OnTriggerStay" : "OnTriggerEnter") : "OnCollisionStay";
                         Tell(a, b, message, trigger);
                     }
                 }
             }
-            foreach ((Collider a, Collider b) in contacts)
+            foreach ((Collider a, Collider b, bool trigger) in contacts)
             {
-                if (!now.Contains((a, b)))
+                if (!now.Contains((a, b, trigger)))
                 {
-                    Tell(a, b, a.isTrigger || b.isTrigger ? "OnTriggerExit" : "OnCollisionExit", a.isTrigger || b.isTrigger);
+                    Tell(a, b, trigger ? "OnTriggerExit" : "OnCollisionExit", trigger);
                 }
             }
             contacts = now;
+        }
+
+        /// <summary> The solid colliders of other bodies that a solid collider overlaps. </summary>
+        private static List<Collider> Blocking(Collider own, List<Collider> all)
+        {
+            List<Collider> found = new List<Collider>();
+            if (own != null && own.enabled && !own.isTrigger)
+            {
+                foreach (Collider c in all)
+                {
+                    if (!c.isTrigger && c.attachedRigidbody != own.attachedRigidbody && c.Overlaps(own))
+                    {
+                        found.Add(c);
+                    }
+                }
+            }
+            return found;
         }
 
         private static void Tell(Collider a, Collider b, string message, bool trigger)
