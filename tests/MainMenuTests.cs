@@ -20,7 +20,7 @@ public class MainMenuTests : Play
         Assert.Equal(1, PlayerPrefs.GetInt("SelectLevel"));
         Assert.Contains("Loading", Commands.Show());
         Do("wait 2");
-        Assert.Contains("'TaskMode'", output.ToString());
+        Assert.Equal("TaskMode", Engine.scene);
     }
 
     [Fact]
@@ -43,7 +43,7 @@ public class MainMenuTests : Play
         PlayerPrefs.SetInt("SelectLevel", 3);
         Do("click StartBattle", "wait 2");
         Assert.Equal(0, PlayerPrefs.GetInt("SelectLevel"));
-        Assert.Contains("'BattleMode'", output.ToString());
+        Assert.Equal("BattleMode", Engine.scene);
     }
 
     [Fact]

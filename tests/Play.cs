@@ -40,6 +40,34 @@ public abstract class Play : IDisposable
         }
     }
 
+    /// <summary> Starts TaskMode at a level and closes the task panel. </summary>
+    protected void Level(int level)
+    {
+        PlayerPrefs.SetInt("SelectLevel", level);
+        Open("TaskMode");
+        Do("wait 1", "click Close", "wait 1");
+    }
+
+    protected static PlayerManager mosquito
+    {
+        get { return PlayerManager.instance; }
+    }
+
+    protected static Woman woman
+    {
+        get { return GameManager.instance.woman.GetComponent<Woman>(); }
+    }
+
+    /// <summary> Runs frames until done holds, for at most the given seconds of game time. </summary>
+    protected static void WaitFor(Func<bool> done, float seconds)
+    {
+        for (int i = 0; i < seconds * 60 && !done(); i++)
+        {
+            Engine.Frame();
+        }
+        Assert.True(done());
+    }
+
     protected static bool OnScreen(string button)
     {
         return Commands.Find(button) != null;
