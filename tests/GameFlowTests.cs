@@ -36,7 +36,7 @@ public class GameFlowTests : Play
         Do("click Pause", "wait 1.2", "click Restart", "wait 2", "click Confirm", "wait 1");
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal("TaskMode", Engine.scene);
-        Do("click Pause", "wait 1.2", "click MainMenu", "wait 2", "click Confirm", "wait 0.1");
+        Do("click Close", "wait 1", "click Pause", "wait 1.2", "click MainMenu", "wait 2", "click Confirm", "wait 0.1");
         Assert.Equal("MainMenu", Engine.scene);
     }
 
