@@ -33,7 +33,7 @@ public class GameFlowTests : Play
         Do("click Close");
         Assert.Equal(1f, Time.timeScale);
         Assert.True(OnScreen("Feed"));
-        Do("click Pause", "wait 1.2", "click Restart", "wait 2", "click Confirm", "wait 1");
+        Do("click Pause", "wait 1.2", "click Restart", "wait 2", "click Confirm", "wait 1.2");
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal("TaskMode", Engine.scene);
         Do("click Close", "wait 1", "click Pause", "wait 1.2", "click MainMenu", "wait 2", "click Confirm", "wait 0.1");
