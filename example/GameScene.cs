@@ -362,6 +362,66 @@ namespace Example
             Level0MainTask level0 = levels[0].AddComponent<Level0MainTask>();
             level0.tvSwitch = tv;
             level0.lightSwitch = lamp;
+
+            Level1MainTask level1 = levels[1].AddComponent<Level1MainTask>();
+            level1.fireSwitch = Box("FirePoint", null, new Vector3(-0.5f, 1f, -1.9f), new Vector3(0.3f, 0.3f, 0.3f), "Untagged", true).AddComponent<FireSwitch>();
+            level1.fireSwitch.firePoint = level1.fireSwitch.gameObject.AddComponent<MeshRenderer>();
+            level1.fireSwitch.firePoint.materials = new[] { new Material("FirePoint", new Texture("Unlit")) };
+            level1.fireSwitch.firePointMaterial = new Material("Fire", new Texture("Lit"));
+            level1.fireSwitch.fireLight = Obj("FireLight", level1.fireSwitch.transform);
+            GameObject match = Holdable("Match", new Vector3(-0.5f, 1f, -1f));
+            Box("Flame", match.transform, match.transform.position, new Vector3(0.05f, 0.05f, 0.05f), "Fire", true);
+            level1.fanSwitch = Obj("Fan", null).AddComponent<FanSwitch>();
+            level1.fanSwitch.transform.position = new Vector3(-1f, 1.2f, -2f);
+            level1.fanSwitch.fans = new[] { Obj("Blades", level1.fanSwitch.transform, typeof(Animator)).GetComponent<Animator>() };
+            level1.fanSwitch.interactionObject = Interaction(level1.fanSwitch.gameObject, level1.fanSwitch.Switch);
+
+            levels[2].AddComponent<Level2MainTask>();
+
+            foreach (Vector3[] wall in new[]
+            {
+                new[] { new Vector3(3f, 1f, -1f), new Vector3(0.1f, 2f, 1f) }, new[] { new Vector3(3f, 1f, 1.5f), new Vector3(0.1f, 2f, 2f) },
+                new[] { new Vector3(4.5f, 1f, -1.5f), new Vector3(3f, 2f, 0.1f) }, new[] { new Vector3(4.5f, 1f, 2.5f), new Vector3(3f, 2f, 0.1f) },
+                new[] { new Vector3(6f, 1f, 0.5f), new Vector3(0.1f, 2f, 4f) }
+            })
+            {
+                Box("BathroomWall", null, wall[0], wall[1]);
+            }
+            Level3MainTask level3 = levels[3].AddComponent<Level3MainTask>();
+            level3.taskTargetWalkDistance = 5;
+            Door door = Box("ShowerDoor", null, new Vector3(3f, 1f, 0f), new Vector3(0.1f, 2f, 1f)).AddComponent<Door>();
+            door.gameObject.AddComponent<Animator>();
+            door.doorCollider = door.GetComponent<BoxCollider>();
+            level3.doorSwitch = Obj("DoorHandle", null).AddComponent<DoorSwitch>();
+            level3.doorSwitch.transform.position = new Vector3(2.9f, 1f, -0.4f);
+            level3.doorSwitch.door = door;
+            level3.doorSwitch.interactionObject = Interaction(level3.doorSwitch.gameObject, level3.doorSwitch.Switch);
+            level3.checkPlayerInArea = Area("PlayerInBathroom", new Vector3(4.5f, 1f, 0.5f), new Vector3(2.8f, 2f, 3.8f), player);
+            level3.checkWomanInArea = Area("WomanInBathroom", new Vector3(4.5f, 1f, 0f), new Vector3(1f, 2f, 1f), woman);
+            level3.checkPlayerInArea.gameObject.SetActive(false);
+            level3.checkWomanInArea.gameObject.SetActive(false);
+
+            Light bathroomLight = Obj("BathroomLight", null, typeof(Light)).GetComponent<Light>();
+            Level4MainTask level4 = levels[4].AddComponent<Level4MainTask>();
+            level4.shampooBottle = Holdable("ShampooBottle", new Vector3(4.5f, 1f, -0.6f), typeof(SprayBottle));
+            level4.shampooBottle.GetComponent<SprayBottle>().sprayPre = Spray();
+            level4.shampooBottle.GetComponent<SprayBottle>().spoutPos = Obj("Nozzle", level4.shampooBottle.transform).transform;
+            level4.shampooBottleInArea = Area("BottleArea", new Vector3(4.5f, 1f, -0.3f), new Vector3(0.3f, 0.3f, 0.2f), level4.shampooBottle);
+            level4.shampooBottleInArea.gameObject.SetActive(false);
+            level4.bathubSwitch = Box("BathtubTap", null, new Vector3(5.6f, 1f, -1f), new Vector3(0.1f, 0.2f, 0.2f), "Switch").AddComponent<BathubSwitch>();
+            level4.bathubSwitch.waterLoseAnima = Obj("Water", level4.bathubSwitch.transform, typeof(Animator)).GetComponent<Animator>();
+            level4.bathubSwitch.switchAnima = Obj("Tap", level4.bathubSwitch.transform, typeof(Animator)).GetComponent<Animator>();
+            level4.bathRoomLight = bathroomLight;
+            level4.showerEffect = Obj("ShowerWater", null);
+            level4.womanInShowerArea = Area("ShowerArea", new Vector3(5.5f, 1f, 1.5f), new Vector3(1f, 2f, 1f), woman);
+
+            Level5MainTask level5 = levels[5].AddComponent<Level5MainTask>();
+            level5.bathRoomLight = bathroomLight;
+            GameObject shirt = Holdable("Shirt", new Vector3(4.5f, 1f, -0.2f));
+            GameObject skirt = Holdable("Skirt", new Vector3(5.2f, 1f, -1f));
+            level5.clothesInWaterArea = new[] { Area("ShirtInWater", new Vector3(4.5f, 1f, 0.4f), new Vector3(0.4f, 0.4f, 0.4f), shirt), Area("SkirtInWater", new Vector3(4.2f, 1f, -1f), new Vector3(0.4f, 0.4f, 0.4f), skirt) };
+            level5.soap = Holdable("Soap", new Vector3(3.5f, 1f, -1f));
+            level5.soapInHeadArea = Area("HeadArea", new Vector3(4.5f, 1f, 0.3f), new Vector3(0.4f, 0.4f, 0.4f), level5.soap);
             return levels;
         }
 
@@ -381,18 +441,24 @@ namespace Example
                 + "; pose " + her.human.animator.GetCurrentAnimatorStateInfo(0).name
                 + "; face " + woman.GetComponent<ChangingFace>().faceSkinMeshRenderer.materials[0].mainTexture.name;
             List<string> room = new List<string>();
-            foreach (TVSwitch tv in Object.FindObjectsOfType<TVSwitch>())
+            foreach (Behaviour part in Object.FindObjectsOfType<Behaviour>())
             {
-                room.Add("TV " + (tv.open ? "on" : "off"));
+                bool on = part is TVSwitch tv ? tv.open : part is LightSwitch lamp ? lamp.open : part is FireSwitch fire ? fire.open
+                    : part is FanSwitch fan ? fan.open : part is Door door ? door.open : part is BathubSwitch tap && tap.open;
+                if (part is TVSwitch || part is LightSwitch || part is FireSwitch || part is FanSwitch || part is Door || part is BathubSwitch)
+                {
+                    room.Add(part.name + (on ? " on" : " off"));
+                }
             }
-            foreach (LightSwitch lamp in Object.FindObjectsOfType<LightSwitch>())
+            foreach (HoldItme thing in Object.FindObjectsOfType<HoldItme>())
             {
-                room.Add("light " + (lamp.open ? "on" : "off"));
+                room.Add(thing.name + " at " + thing.transform.position);
             }
-            if (room.Count > 0)
+            foreach (CheckTargetInArea area in Object.FindObjectsOfType<CheckTargetInArea>())
             {
-                yield return "Room: " + string.Join(", ", room);
+                room.Add(area.name + " at " + area.transform.position + (area.inArea ? " (in)" : ""));
             }
+            yield return "Room: " + string.Join(", ", room);
         }
     }
 }

@@ -64,6 +64,13 @@ namespace UnityEngine
         /// <summary> Whether the shapes overlap, or come within margin of each other. </summary>
         internal bool Overlaps(Collider other, float margin = 0f)
         {
+            Vector3 a = start;
+            Vector3 b = other.start;
+            float reach = (end - a).magnitude + shapeRadius + extents.magnitude + (other.end - b).magnitude + other.shapeRadius + other.extents.magnitude;
+            if ((a - b).magnitude > reach + margin)
+            {
+                return false;
+            }
             if (isBox && other.isBox)
             {
                 Vector3 d = start - other.start;

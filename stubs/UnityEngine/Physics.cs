@@ -48,7 +48,7 @@ namespace UnityEngine
             foreach (GameObject go in Engine.objects.ToArray())
             {
                 Rigidbody body = go.GetComponent<Rigidbody>();
-                if (body != null && go.activeInHierarchy)
+                if (body != null && go.activeInHierarchy && body.velocity.magnitude > 0f)
                 {
                     Collider own = go.GetComponent<Collider>();
                     List<Collider> before = Blocking(own, all);
