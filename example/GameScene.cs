@@ -191,6 +191,16 @@ namespace Example
             Animator animator = model.GetComponent<Animator>();
             animator.Play("Move");
             animator.AddTransition(null, "Dead", "Dead");
+            foreach (string act in new[] { "ToBathtub", "Scrub", "DigOut" })
+            {
+                foreach (string from in new[] { "Move", "GoBed", "SleepUp", "SleepRight", "SleepClimb" })
+                {
+                    animator.AddTransition(from, act, act);
+                }
+                animator.AddTransition(act, "Move", act, false);
+            }
+            animator.AddTransition("ToBathtub", "WipeFace", "WipeFace");
+            animator.AddTransition("WipeFace", "Move", "WipeFace", false);
             animator.AddTransition("Move", "GoBed", "InBed");
             animator.AddTransition("GoBed", "SleepUp");
             foreach (string pose in new[] { "SleepUp", "SleepRight", "SleepClimb" })
@@ -207,11 +217,6 @@ namespace Example
             animator.AddTransition("SleepRight", "SleepUp", "ToRightSleep", false);
             animator.AddTransition("SleepClimb", "SleepUp", "ToClimbSleep", false);
             animator.AddTransition("OutBed", "Move");
-            foreach (string act in new[] { "ToBathtub", "WipeFace", "Scrub", "DigOut" })
-            {
-                animator.AddTransition(act == "WipeFace" ? "ToBathtub" : "Move", act, act);
-                animator.AddTransition(act, "Move", act, false);
-            }
             Transform leftHand = Obj("LeftHand", model.transform).transform;
             leftHand.localPosition = new Vector3(-0.3f, 1f, 0.2f);
             Transform rightHand = Obj("RightHand", model.transform).transform;

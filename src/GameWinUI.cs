@@ -10,7 +10,7 @@ public class GameWinUI : MonoBehaviour
     {
         mainMenuButton.onClick.AddListener(GamePlayUIManager.instance.MainMenu);
         nextButton.onClick.AddListener(GamePlayUIManager.instance.NextLevel);
-        if (GameManager.instance.level == 5 || GameManager.instance.gameMode == GameMode.Battle)
+        if (GameManager.instance.level == 6 || GameManager.instance.gameMode == GameMode.Battle)
         {
             nextButton.gameObject.SetActive(false);
             mainMenuButton.GetComponent<RectTransform>().localPosition=new Vector3(0,0,0);

@@ -153,6 +153,7 @@ public class Woman : MonoBehaviour, IHuman, IDestructibleObjects
                 {
                     transform.rotation = new Quaternion(0, 0, 0, 0);
                     human.animator.SetBool("ToBathtub", true);
+                    human.meshAI.run = false;
                     state = State.InBathtub;
                 }
             }
