@@ -43,7 +43,7 @@ namespace Example
         /// <summary> Something the mosquito can pick up (tag Hold), lying still on its own Rigidbody. </summary>
         private static GameObject Holdable(string name, Vector3 position, System.Type part = null)
         {
-            GameObject go = Box(name, null, position, new Vector3(0.1f, 0.1f, 0.1f), "Hold");
+            GameObject go = Box(name, null, position, new Vector3(0.2f, 0.2f, 0.2f), "Hold");
             go.AddComponent<Rigidbody>().useGravity = false;
             Set(go.AddComponent<HoldItme>(), "rig", go.GetComponent<Rigidbody>());
             if (part != null)
@@ -375,7 +375,7 @@ namespace Example
             level1.fireSwitch.firePointMaterial = new Material("Fire", new Texture("Lit"));
             level1.fireSwitch.fireLight = Obj("FireLight", level1.fireSwitch.transform);
             GameObject match = Holdable("Match", new Vector3(-0.5f, 1f, -1f));
-            Box("Flame", match.transform, match.transform.position, new Vector3(0.05f, 0.05f, 0.05f), "Fire", true);
+            Box("Flame", match.transform, match.transform.position, new Vector3(0.1f, 0.1f, 0.1f), "Fire", true);
             level1.fanSwitch = Obj("Fan", null).AddComponent<FanSwitch>();
             level1.fanSwitch.transform.position = new Vector3(-1f, 1.2f, -2f);
             level1.fanSwitch.fans = new[] { Obj("Blades", level1.fanSwitch.transform, typeof(Animator)).GetComponent<Animator>() };
@@ -408,7 +408,7 @@ namespace Example
 
             Light bathroomLight = Obj("BathroomLight", null, typeof(Light)).GetComponent<Light>();
             Level4MainTask level4 = levels[4].AddComponent<Level4MainTask>();
-            level4.shampooBottle = Holdable("ShampooBottle", new Vector3(4.5f, 1f, -0.6f), typeof(SprayBottle));
+            level4.shampooBottle = Holdable("ShampooBottle", new Vector3(4f, 1f, -1f), typeof(SprayBottle));
             level4.shampooBottle.GetComponent<SprayBottle>().sprayPre = Spray();
             level4.shampooBottle.GetComponent<SprayBottle>().spoutPos = Obj("Nozzle", level4.shampooBottle.transform).transform;
             level4.shampooBottleInArea = Area("BottleArea", new Vector3(4.5f, 1f, -0.3f), new Vector3(0.3f, 0.3f, 0.2f), level4.shampooBottle);
@@ -422,11 +422,11 @@ namespace Example
 
             Level5MainTask level5 = levels[5].AddComponent<Level5MainTask>();
             level5.bathRoomLight = bathroomLight;
-            GameObject shirt = Holdable("Shirt", new Vector3(4.5f, 1f, -0.2f));
-            GameObject skirt = Holdable("Skirt", new Vector3(5.2f, 1f, -1f));
-            level5.clothesInWaterArea = new[] { Area("ShirtInWater", new Vector3(4.5f, 1f, 0.4f), new Vector3(0.4f, 0.4f, 0.4f), shirt), Area("SkirtInWater", new Vector3(4.2f, 1f, -1f), new Vector3(0.4f, 0.4f, 0.4f), skirt) };
-            level5.soap = Holdable("Soap", new Vector3(3.5f, 1f, -1f));
-            level5.soapInHeadArea = Area("HeadArea", new Vector3(4.5f, 1f, 0.3f), new Vector3(0.4f, 0.4f, 0.4f), level5.soap);
+            GameObject shirt = Holdable("Shirt", new Vector3(3.8f, 1f, -0.4f));
+            GameObject skirt = Holdable("Skirt", new Vector3(5.2f, 1f, -0.4f));
+            level5.clothesInWaterArea = new[] { Area("ShirtInWater", new Vector3(4.1f, 1f, 0.3f), new Vector3(0.3f, 0.3f, 0.3f), shirt), Area("SkirtInWater", new Vector3(4.9f, 1f, 0.3f), new Vector3(0.3f, 0.3f, 0.3f), skirt) };
+            level5.soap = Holdable("Soap", new Vector3(3.6f, 1f, -1.2f));
+            level5.soapInHeadArea = Area("HeadArea", new Vector3(4.5f, 1f, -0.3f), new Vector3(0.3f, 0.3f, 0.3f), level5.soap);
             return levels;
         }
 

@@ -28,7 +28,7 @@ public class LevelTests : Play
     public void G8_Level1TheMatchCarriedToTheFirePointLightsItAndSheSwitchesTheFanOn()
     {
         Level(1);
-        Fly(new Vector3(-0.44f, 1f, -1f), -90);
+        Fly(new Vector3(-0.39f, 1f, -1f), -90);
         Do("click Feed");
         Assert.Contains("holding Match", Commands.Show());
         Fly(new Vector3(-0.5f, 1f, -1.75f), 180);
@@ -66,16 +66,17 @@ public class LevelTests : Play
     public void G11_Level4TheShampooSpraysHerFaceThenTheTapSendsHerToTheShower()
     {
         Level(4);
-        Fly(new Vector3(4.5f, 1f, -0.66f), 0);
+        Level4MainTask task = Find<Level4MainTask>();
+        Fly(task.shampooBottle.transform.position - new Vector3(0, 0, 0.11f), 0);
         Do("click Feed");
-        Fly(new Vector3(4.5f, 1f, -0.37f), 0);
+        Fly(task.shampooBottleInArea.transform.position - new Vector3(0, 0, 0.11f), 0);
         Do("click Feed", "wait 1");
         Assert.Equal(Woman.State.WipeFace, woman.state);
         Assert.Equal("WipeFace", woman.human.animator.GetCurrentAnimatorStateInfo(0).name);
-        Fly(new Vector3(5.54f, 1f, -1f), 90);
+        Fly(task.bathubSwitch.transform.position - new Vector3(0.06f, 0, 0), 90);
         Do("click Feed");
-        WaitFor(() => Find<Level4MainTask>().ok, 20);
-        Assert.True(Find<Level4MainTask>().showerEffect.activeSelf);
+        WaitFor(() => task.ok, 20);
+        Assert.True(task.showerEffect.activeSelf);
     }
 
     [Fact]
@@ -87,17 +88,17 @@ public class LevelTests : Play
         foreach (CheckTargetInArea water in task.clothesInWaterArea)
         {
             GameObject cloth = (GameObject)typeof(CheckTargetInArea).GetField("target", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(water);
-            Fly(cloth.transform.position - new Vector3(0, 0, 0.06f), 0);
+            Fly(cloth.transform.position - new Vector3(0, 0, 0.11f), 0);
             Do("click Feed");
-            Fly(water.transform.position - new Vector3(0, 0, 0.06f), 0);
+            Fly(water.transform.position - new Vector3(0, 0, 0.11f), 0);
             Do("click Feed");
         }
         Do("wait 0.1");
         Assert.True(task.soap.activeSelf, Commands.Show());
         Assert.Equal(Woman.State.ToDigOut, woman.state);
-        Fly(task.soap.transform.position - new Vector3(0, 0, 0.06f), 0);
+        Fly(task.soap.transform.position - new Vector3(0, 0, 0.11f), 0);
         Do("click Feed");
-        Fly(task.soapInHeadArea.transform.position - new Vector3(0, 0, 0.06f), 0);
+        Fly(task.soapInHeadArea.transform.position - new Vector3(0, 0, 0.11f), 0);
         WaitFor(() => task.ok, 3);
         Assert.Equal(Woman.State.Dead, woman.state);
     }
