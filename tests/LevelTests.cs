@@ -127,8 +127,9 @@ public class LevelTests : Play
         Assert.True(mosquito.beFind);
         for (int i = 0; i < 15 && woman.state != Woman.State.Dead; i++)
         {
-            mosquito.transform.position = woman.GetComponentsInChildren<HumanSkin>()[0].transform.position - new Vector3(0, 0, 0.36f);
-            mosquito.transform.rotation = Quaternion.identity;
+            Transform arm = woman.GetComponentsInChildren<HumanSkin>()[0].transform;
+            mosquito.transform.position = arm.position - arm.forward * 0.36f;
+            mosquito.transform.rotation = arm.rotation;
             Do("click Feed", "wait 1");
             Assert.True(woman.hp < 10);
             Assert.True(woman.state == Woman.State.Dead || Commands.Show().Contains("WomanHpBar " + woman.hp * 10 + "%"));

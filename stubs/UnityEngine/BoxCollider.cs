@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.BoxCollider: a box along the world axes.
+// Stand-in for UnityEngine.BoxCollider: a box turned with its object.
 namespace UnityEngine
 {
     public sealed class BoxCollider : Collider
@@ -9,7 +9,8 @@ namespace UnityEngine
         internal override Vector3 end { get { return start; } }
         internal override float shapeRadius { get { return 0f; } }
 
-        internal override Vector3 extents
+        /// <summary> Half the box's size along its own axes. </summary>
+        internal override Vector3 halfSize
         {
             get
             {

@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine.Collider: a simple shape in world space, an axis-aligned box or a
-// segment with a radius (a sphere is a segment of no length).
+// Stand-in for UnityEngine.Collider: a simple shape in world space, a box or a segment with a
+// radius (a sphere is a segment of no length).
 namespace UnityEngine
 {
     public abstract class Collider : Component
@@ -11,9 +11,22 @@ namespace UnityEngine
         internal abstract Vector3 start { get; }
         internal abstract Vector3 end { get; }
         internal abstract float shapeRadius { get; }
-        /// <summary> Half the size of the box; none for a segment. </summary>
-        internal virtual Vector3 extents { get { return Vector3.zero; } }
-        internal bool isBox { get { return extents.magnitude > 0f; } }
+        /// <summary> Half the size of a box along its own axes; none for a segment. </summary>
+        internal virtual Vector3 halfSize { get { return Vector3.zero; } }
+        internal bool isBox { get { return this is BoxCollider; } }
+
+        /// <summary> Half the size of the box that holds the shape along the world's axes. </summary>
+        internal Vector3 extents
+        {
+            get
+            {
+                Vector3 h = halfSize;
+                Vector3 x = transform.rotation * new Vector3(h.x, 0, 0);
+                Vector3 y = transform.rotation * new Vector3(0, h.y, 0);
+                Vector3 z = transform.rotation * new Vector3(0, 0, h.z);
+                return new Vector3(Mathf.Abs(x.x) + Mathf.Abs(y.x) + Mathf.Abs(z.x), Mathf.Abs(x.y) + Mathf.Abs(y.y) + Mathf.Abs(z.y), Mathf.Abs(x.z) + Mathf.Abs(y.z) + Mathf.Abs(z.z));
+            }
+        }
 
         internal Rigidbody attachedRigidbody
         {
@@ -49,9 +62,9 @@ namespace UnityEngine
         {
             if (isBox)
             {
-                Vector3 c = start;
-                Vector3 e = extents;
-                Vector3 d = new Vector3(Mathf.Max(Mathf.Abs(p.x - c.x) - e.x, 0f), Mathf.Max(Mathf.Abs(p.y - c.y) - e.y, 0f), Mathf.Max(Mathf.Abs(p.z - c.z) - e.z, 0f));
+                Vector3 q = Quaternion.Inverse(transform.rotation) * (p - start);
+                Vector3 e = halfSize;
+                Vector3 d = new Vector3(Mathf.Max(Mathf.Abs(q.x) - e.x, 0f), Mathf.Max(Mathf.Abs(q.y) - e.y, 0f), Mathf.Max(Mathf.Abs(q.z) - e.z, 0f));
                 return d.magnitude;
             }
             Vector3 a = start;
