@@ -56,6 +56,7 @@ namespace Example
         private static CheckTargetInArea Area(string name, Vector3 position, Vector3 size, GameObject target)
         {
             CheckTargetInArea area = Box(name, null, position, size, "Untagged", true).AddComponent<CheckTargetInArea>();
+            area.gameObject.layer = 2;
             Set(area, "target", target);
             return area;
         }

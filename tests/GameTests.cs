@@ -79,6 +79,18 @@ public class GameTests : Play
     }
 
     [Fact]
+    public void G5_ATapPicksUpTheThingAimedAtAndTheNextDropsIt()
+    {
+        Level(1);
+        mosquito.transform.position = new Vector3(-0.39f, 1f, -1f);
+        mosquito.transform.rotation = Quaternion.Euler(0, -90, 0);
+        Do("wait 1.5", "click Feed", "stick 0 1", "wait 1", "stick 0 0", "wait 1.5");
+        Assert.Contains("holding Match", Commands.Show());
+        Do("click Feed", "stick 0 -1", "wait 1", "stick 0 0");
+        Assert.DoesNotContain("holding Match", Commands.Show());
+    }
+
+    [Fact]
     public void G6_FedOnSheWavesGetsUpChasesAndGoesBackToBedOnceItGetsAway()
     {
         Level(0);

@@ -414,6 +414,7 @@ namespace UnityEngine
         {
             GameObject go = new GameObject(src.name, src.transform is RectTransform ? new[] { typeof(RectTransform) } : new Type[0]);
             go.tag = src.tag;
+            go.layer = src.layer;
             go.SetActiveQuietly(src.activeSelf);
             map[src] = go;
             map[src.transform] = go.transform;

@@ -12,6 +12,8 @@ namespace UnityEngine
         internal bool asset;
         private bool _activeSelf = true;
         public string tag = "Untagged";
+        /// <summary> Layer 2, Ignore Raycast, is passed over by rays. </summary>
+        public int layer;
 
         public Transform transform { get; private set; }
 

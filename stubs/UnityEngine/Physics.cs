@@ -33,7 +33,7 @@ namespace UnityEngine
             float best = float.MaxValue;
             foreach (Collider c in colliders)
             {
-                if (c.Raycast(origin, direction.normalized, maxDistance, out float d) && d < best)
+                if (c.gameObject.layer != 2 && c.Raycast(origin, direction.normalized, maxDistance, out float d) && d < best)
                 {
                     best = d;
                     hitInfo = new RaycastHit { collider = c, distance = d, point = origin + direction.normalized * d };
