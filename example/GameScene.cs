@@ -184,6 +184,7 @@ namespace Example
         private static GameObject Woman(GameMode mode)
         {
             GameObject woman = Obj("Woman", null, typeof(CapsuleCollider));
+            woman.layer = 2;
             woman.GetComponent<CapsuleCollider>().isTrigger = true;
             woman.GetComponent<CapsuleCollider>().center = new Vector3(0, 0.85f, 0);
             woman.GetComponent<CapsuleCollider>().radius = 0.2f;
@@ -219,16 +220,17 @@ namespace Example
             animator.AddTransition("SleepClimb", "SleepUp", "ToClimbSleep", false);
             animator.AddTransition("OutBed", "Move");
             Transform leftHand = Obj("LeftHand", model.transform).transform;
-            leftHand.localPosition = new Vector3(-0.3f, 1f, 0.2f);
+            leftHand.localPosition = new Vector3(-0.3f, 0.8f, 0.2f);
             Transform rightHand = Obj("RightHand", model.transform).transform;
-            rightHand.localPosition = new Vector3(0.3f, 1f, 0.2f);
-            animator.AddMotion(1, rightHand, new Vector3(-0.3f, 0, 0.7f));
+            rightHand.localPosition = new Vector3(0.05f, 0.8f, 0.45f);
+            animator.AddMotion(1, rightHand, new Vector3(0, 0.2f, 0));
             GameObject handWeapon = Box("HandWeapon", rightHand, rightHand.position, new Vector3(0.25f, 0.25f, 0.25f));
             handWeapon.AddComponent<HumanWeapon>();
             MainMenuScene.Clothes(woman, model.transform);
             GameObject eye = Obj("Eye", woman.transform);
             eye.transform.localPosition = new Vector3(0, 1.6f, 0.1f);
             Box("Arm", woman.transform, new Vector3(0.35f, 1f, 0), new Vector3(0.2f, 0.2f, 0.6f), "Human").AddComponent<HumanSkin>().bloodType = BloodType.Arm;
+            Box("Chest", woman.transform, new Vector3(0, 1f, 0.15f), new Vector3(0.4f, 0.3f, 0.1f), "Human").AddComponent<HumanSkin>().bloodType = BloodType.Arm;
 
             Human human = ScriptableObject.CreateInstance<Human>();
             Set(human, "hp", mode == GameMode.Battle ? 10 : 100);
@@ -443,7 +445,7 @@ namespace Example
             yield return "Mosquito: at " + player.transform.position + " facing " + player.transform.forward + aim
                 + (pm.inSmoking ? "; feeding" : "") + (hold.childCount > 0 ? "; holding " + hold.GetChild(0).name : "");
             Woman her = woman.GetComponent<Woman>();
-            yield return "Woman: at " + woman.transform.position + "; " + her.state + (her.human.sleep ? ", asleep" : "")
+            yield return "Woman: at " + woman.transform.position + " facing " + woman.transform.forward + "; " + her.state + (her.human.sleep ? ", asleep" : "")
                 + "; pose " + her.human.animator.GetCurrentAnimatorStateInfo(0).name
                 + "; face " + woman.GetComponent<ChangingFace>().faceSkinMeshRenderer.materials[0].mainTexture.name;
             List<string> room = new List<string>();
