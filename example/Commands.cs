@@ -95,8 +95,6 @@ namespace Example
 
         public static void Stick(float h, float v)
         {
-            ETCInput.SetAxis("Horizontal", h);
-            ETCInput.SetAxis("Vertical", v);
             Input.SetAxis("Horizontal", h);
             Input.SetAxis("Vertical", v);
         }

@@ -18,11 +18,4 @@ namespace UnityEngine
         {
         }
     }
-
-    public class AndroidJavaClass : AndroidJavaObject
-    {
-        public AndroidJavaClass(string className)
-        {
-        }
-    }
 }

@@ -1,6 +1,4 @@
-// Stand-in for Cinemachine.Utility: the damping and vector helpers the scripts call.
-using UnityEngine;
-
+// Stand-in for Cinemachine.Utility.Damper: the damping the scripts call.
 namespace Cinemachine.Utility
 {
     public static class Damper
@@ -13,14 +11,6 @@ namespace Cinemachine.Utility
                 return initial;
             }
             return initial * (1f - (float)System.Math.Exp(-deltaTime / dampTime));
-        }
-    }
-
-    public static class UnityVectorExtensions
-    {
-        public static Vector3 ProjectOntoPlane(this Vector3 vector, Vector3 planeNormal)
-        {
-            return Vector3.ProjectOnPlane(vector, planeNormal);
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.AI.NavMesh and NavMeshPath: every path can be walked straight.
+// Stand-in for UnityEngine.AI.NavMesh: every path can be walked straight.
 namespace UnityEngine.AI
 {
     public static class NavMesh
@@ -9,9 +9,5 @@ namespace UnityEngine.AI
         {
             return true;
         }
-    }
-
-    public sealed class NavMeshPath
-    {
     }
 }

@@ -1,6 +1,4 @@
-// Stand-ins for UnityEngine.UI's Selectable, Button, Toggle and Slider.
-using UnityEngine.Events;
-
+// Stand-in for UnityEngine.UI.Selectable.
 namespace UnityEngine.UI
 {
     public class Selectable : Behaviour
@@ -10,24 +8,5 @@ namespace UnityEngine.UI
         {
             get { return GetComponent<Image>(); }
         }
-    }
-
-    public class Button : Selectable
-    {
-        public ButtonClickedEvent onClick = new ButtonClickedEvent();
-
-        public class ButtonClickedEvent : UnityEvent
-        {
-        }
-    }
-
-    public class Toggle : Selectable
-    {
-        public bool isOn;
-    }
-
-    public class Slider : Selectable
-    {
-        public float value;
     }
 }

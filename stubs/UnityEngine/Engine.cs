@@ -164,7 +164,6 @@ namespace UnityEngine
             Time.timeScale = 1;
             fixedClock = 0;
             Input.Clear();
-            ETCInput.Clear();
             PlayerPrefs.DeleteAll();
             Random.InitState(0);
         }

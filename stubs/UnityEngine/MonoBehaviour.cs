@@ -21,15 +21,4 @@ namespace UnityEngine
             Debug.Log(message);
         }
     }
-
-    public class YieldInstruction
-    {
-    }
-
-    public sealed class Coroutine : YieldInstruction
-    {
-        internal MonoBehaviour owner;
-        internal IEnumerator routine;
-        internal int frame;
-    }
 }

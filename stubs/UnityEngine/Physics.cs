@@ -140,16 +140,4 @@ namespace UnityEngine
             }
         }
     }
-
-    public struct RaycastHit
-    {
-        public Collider collider;
-        public float distance;
-        public Vector3 point;
-    }
-
-    public class Collision
-    {
-        public Collider collider;
-    }
 }

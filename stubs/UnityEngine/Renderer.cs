@@ -1,18 +1,9 @@
-// Stand-in for UnityEngine.Renderer, MeshRenderer and SkinnedMeshRenderer: they hold materials;
-// nothing renders.
+// Stand-in for UnityEngine.Renderer: it holds materials; nothing renders.
 namespace UnityEngine
 {
     public class Renderer : Component
     {
         public bool enabled = true;
         public Material[] materials = new Material[0];
-    }
-
-    public sealed class MeshRenderer : Renderer
-    {
-    }
-
-    public sealed class SkinnedMeshRenderer : Renderer
-    {
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Touch and TouchPhase.
+// Stand-in for UnityEngine.Touch.
 namespace UnityEngine
 {
     public struct Touch
@@ -6,14 +6,5 @@ namespace UnityEngine
         public int fingerId;
         public TouchPhase phase;
         public Vector2 position;
-    }
-
-    public enum TouchPhase
-    {
-        Began,
-        Moved,
-        Stationary,
-        Ended,
-        Canceled
     }
 }

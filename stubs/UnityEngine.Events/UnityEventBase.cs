@@ -1,0 +1,7 @@
+// Stand-in for UnityEngine.Events.UnityEventBase.
+namespace UnityEngine.Events
+{
+    public abstract class UnityEventBase
+    {
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.UI.Slider.
+namespace UnityEngine.UI
+{
+    public class Slider : Selectable
+    {
+        public float value;
+    }
+}

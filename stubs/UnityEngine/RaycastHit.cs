@@ -1,0 +1,10 @@
+// Stand-in for UnityEngine.RaycastHit: what a ray hit.
+namespace UnityEngine
+{
+    public struct RaycastHit
+    {
+        public Collider collider;
+        public float distance;
+        public Vector3 point;
+    }
+}
