@@ -4,7 +4,7 @@ using UnityEngine;
 public static class GameEvent
 {
     /// <summary>
-    /// Changed only by PushEvent, PopEvent and ReturnEvent; Clear does not reset it.
+    /// Changed by PushEvent, PopEvent and ReturnEvent; Clear resets it.
     /// </summary>
     public static int count = 0;
     private static List<Event> events;
@@ -52,6 +52,7 @@ public static class GameEvent
     {
         events = null;
         lastEvents = null;
+        count = 0;
     }
     public class Event
     {

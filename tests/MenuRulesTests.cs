@@ -26,19 +26,20 @@ public class MenuRulesTests : Play
     }
 
     [Fact]
-    public void GameEventPopsInOrderAndReturnPutsTheLastPopBack()
+    public void GameEventPopsInOrderReturnPutsTheLastPopBackAndClearEmptiesIt()
     {
+        GameEvent.PushEvent("tips", "left from the last scene");
         GameEvent.Clear();
-        int start = GameEvent.count;
+        Assert.Equal(0, GameEvent.count);
         GameEvent.PushEvent("tips", "a");
         GameEvent.PushEvent("tips", "b");
-        Assert.Equal(start + 2, GameEvent.count);
+        Assert.Equal(2, GameEvent.count);
         Assert.Equal("a", GameEvent.PopEvent().context);
         GameEvent.ReturnEvent();
-        Assert.Equal(start + 2, GameEvent.count);
+        Assert.Equal(2, GameEvent.count);
         Assert.Equal("a", GameEvent.PopEvent().context);
         Assert.Equal("b", GameEvent.PopEvent().context);
         Assert.Null(GameEvent.PopEvent());
-        Assert.Equal(start, GameEvent.count);
+        Assert.Equal(0, GameEvent.count);
     }
 }
