@@ -48,11 +48,6 @@ namespace UnityEngine
             store[key] = value;
         }
 
-        public static bool HasKey(string key)
-        {
-            return store.ContainsKey(key);
-        }
-
         public static void Save()
         {
             File.WriteAllLines(path, store.OrderBy(kv => kv.Key).Select(kv => kv.Key + "=" + kv.Value));
