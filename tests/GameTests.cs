@@ -98,7 +98,9 @@ public class GameTests : Play
         bool waved = false;
         WaitFor(() => (waved |= woman.human.animator.GetCurrentAnimatorStateInfo(0).name.EndsWith("Wave")) && woman.state == Woman.State.GoPlayer, 60);
         Assert.Contains("FoundBar", Commands.Show());
-        WaitFor(() => woman.state == Woman.State.InBed && woman.human.sleep, 30);
+        int hp = mosquito.hp;
+        WaitFor(() => (hp = System.Math.Min(hp, mosquito.hp)) >= 0 && woman.state == Woman.State.InBed && woman.human.sleep, 30);
+        Assert.True(hp < mosquito.maxHp);
         Assert.DoesNotContain("FoundBar", Commands.Show());
     }
 
