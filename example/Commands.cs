@@ -123,7 +123,7 @@ namespace Example
             {
                 TouchPhase phase = i == 0 ? TouchPhase.Began : i <= steps ? TouchPhase.Moved : TouchPhase.Ended;
                 Input.mousePosition = start + new Vector3(dx, dy, 0) * (Math.Min(i, steps) / (float)steps);
-                Input.touches = new[] { new Touch { fingerId = 0, phase = phase, position = Input.mousePosition } };
+                Input.touches = new[] { new Touch { fingerId = 0, phase = phase } };
                 Engine.Frame();
             }
             Input.touches = new Touch[0];

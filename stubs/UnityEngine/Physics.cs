@@ -36,7 +36,7 @@ namespace UnityEngine
                 if (c.gameObject.layer != 2 && c.Raycast(origin, direction.normalized, maxDistance, out float d) && d < best)
                 {
                     best = d;
-                    hitInfo = new RaycastHit { collider = c, distance = d, point = origin + direction.normalized * d };
+                    hitInfo = new RaycastHit { collider = c, distance = d };
                 }
             }
             return hitInfo.collider != null;
