@@ -412,6 +412,7 @@ namespace Example
             Light bathroomLight = Obj("BathroomLight", null, typeof(Light)).GetComponent<Light>();
             Level4MainTask level4 = levels[4].AddComponent<Level4MainTask>();
             level4.shampooBottle = Holdable("ShampooBottle", new Vector3(4f, 1f, -1f), typeof(SprayBottle));
+            level4.shampooBottle.AddComponent<AudioSource>();
             level4.shampooBottle.GetComponent<SprayBottle>().sprayPre = Spray();
             level4.shampooBottle.GetComponent<SprayBottle>().spoutPos = Obj("Nozzle", level4.shampooBottle.transform).transform;
             level4.shampooBottleInArea = Area("BottleArea", new Vector3(4.5f, 1f, -0.3f), new Vector3(0.3f, 0.3f, 0.2f), level4.shampooBottle);

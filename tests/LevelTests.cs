@@ -73,6 +73,22 @@ public class LevelTests : Play
         Do("click Feed", "wait 1");
         Assert.Equal(Woman.State.WipeFace, woman.state);
         Assert.Equal("WipeFace", woman.human.animator.GetCurrentAnimatorStateInfo(0).name);
+        // One cloud a second from the nozzle, each gone desTime (3 s) later.
+        SprayBottle bottle = task.shampooBottle.GetComponent<SprayBottle>();
+        System.Func<Spray> newest = () => System.Linq.Enumerable.LastOrDefault(Object.FindObjectsOfType<Spray>());
+        Spray last = newest();
+        WaitFor(() => newest() != last, 1.1f);
+        Spray cloud = newest();
+        Assert.True((cloud.transform.position - bottle.spoutPos.position).magnitude < 0.05f);
+        Do("wait 0.9");
+        Assert.Same(cloud, newest());
+        Do("wait 0.2");
+        Assert.NotSame(cloud, newest());
+        Do("wait 1.8");
+        Assert.True(cloud);
+        Do("wait 0.2");
+        Assert.False(cloud);
+        Assert.DoesNotContain("Exception", output.ToString());
         Fly(task.bathubSwitch.transform.position - new Vector3(0.06f, 0, 0), 90);
         Do("click Feed");
         WaitFor(() => task.ok, 20);
