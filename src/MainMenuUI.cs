@@ -18,7 +18,8 @@ public class MainMenuUI : MonoBehaviour
             var length = MainMenuUIManager.instance.selectLevelUI.GetComponent<SelectLevelUI>().selectButtons.Length;
             // This finds the first locked level and saves the one before it. For example, with
             // levels 0–2 unlocked and 3 locked, SelectLevel becomes 2. If level 0 is locked it
-            // becomes -1. If all levels are unlocked, SelectLevel is left unchanged.
+            // becomes -1. If all levels are unlocked, SelectLevel becomes the last level.
+            PlayerPrefs.SetInt("SelectLevel", length - 1);
             for (int i = 0; i < length; i++)
             {
                 if (PlayerPrefs.GetInt("UnlockLevel" + i, 0) == 0)

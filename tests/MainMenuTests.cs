@@ -24,17 +24,20 @@ public class MainMenuTests : Play
     }
 
     [Fact]
-    public void M1_WithEveryLevelUnlockedSelectLevelIsLeftAsItWas()
+    public void M1_AfterTheLastLevelIsWonStartTaskStartsTheLastLevel()
     {
-        for (int i = 0; i < 6; i++)
+        for (int i = 0; i < 7; i++)
         {
             PlayerPrefs.SetInt("UnlockLevel" + i, 1);
         }
-        PlayerPrefs.SetInt("SelectLevel", 4);
+        PlayerPrefs.SetInt("SelectLevel", 6);
         PlayerPrefs.SetInt("FirstPlay", 1);
-        Do("click StartTask");
-        Assert.Equal(4, PlayerPrefs.GetInt("SelectLevel"));
+        Do("click StartTask", "wait 3");
+        Assert.Equal(5, PlayerPrefs.GetInt("SelectLevel"));
+        Assert.Equal(5, GameManager.instance.level);
+        Assert.Contains("MainTaskText: " + UnityEngine.Object.FindObjectsOfType<Level5MainTask>()[0].taskTips, Commands.Show());
         Assert.DoesNotContain("Appconfigs", output.ToString());
+        Assert.DoesNotContain("Exception", output.ToString());
     }
 
     [Fact]
