@@ -1,0 +1,75 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary> The parts with no scene of their own, each in a small scene of the test's. </summary>
+public class PartsTests : Play
+{
+    [Fact]
+    public void L1_PlayerMoveOnSphereMovesWithTheAxesAlongTheViewAndStaysOnTheSurface()
+    {
+        PlayerMoveOnSphere walker = null;
+        Engine.AddScene("Planet", () =>
+        {
+            GameObject camera = new GameObject("Camera", typeof(Camera));
+            camera.tag = "MainCamera";
+            camera.transform.rotation = Quaternion.Euler(0, 90, 0);
+            SphereCollider planet = new GameObject("Planet", typeof(SphereCollider)).GetComponent<SphereCollider>();
+            planet.radius = 2;
+            planet.transform.position = new Vector3(1, 0, 0);
+            walker = new GameObject("Walker").AddComponent<PlayerMoveOnSphere>();
+            walker.transform.position = new Vector3(1, 3, 0);
+            walker.transform.localScale = new Vector3(1, 0.5f, 1);
+            walker.Sphere = planet;
+        });
+        Open("Planet");
+        Vector3 start = walker.transform.position;
+        Do("stick 0 1", "wait 0.2");
+        Vector3 up = walker.transform.position - walker.Sphere.transform.position;
+        Assert.True(walker.transform.position.x - start.x > 0.5f);
+        Assert.Equal(start.z, walker.transform.position.z, 3);
+        Assert.Equal(2.25f, up.magnitude, 3);
+        Assert.True((walker.transform.up - up.normalized).magnitude < 0.001f);
+    }
+
+    [Fact]
+    public void L2_SpawnInCircleSpawnsAmountCopiesWithinRadiusOnce()
+    {
+        SpawnInCircle spawner = null;
+        Engine.AddScene("Field", () =>
+        {
+            spawner = new GameObject("Spawner").AddComponent<SpawnInCircle>();
+            spawner.transform.SetParent(new GameObject("Field").transform, false);
+            spawner.transform.position = new Vector3(2, 0, 3);
+            spawner.Prefab = Engine.Prefab(new GameObject("Tree"));
+            spawner.Amount = 20;
+            spawner.Radius = 5;
+        });
+        Open("Field");
+        spawner.DoIt = true;
+        Engine.Frame();
+        Engine.Frame();
+        Transform field = spawner.transform.parent;
+        Assert.False(spawner.DoIt);
+        Assert.Equal(21, field.childCount);
+        for (int i = 0; i < field.childCount; i++)
+        {
+            Assert.True((field.GetChild(i).position - spawner.transform.position).magnitude <= 5.001f);
+        }
+    }
+
+    [Fact]
+    public void L3_DontDestoryObjectKeepsItsObjectAcrossASceneLoad()
+    {
+        GameObject kept = null;
+        GameObject other = null;
+        Engine.AddScene("Lobby", () =>
+        {
+            kept = new GameObject("Kept", typeof(DontDestoryObject));
+            other = new GameObject("Other");
+        });
+        Open("Lobby");
+        Open();
+        Assert.True(kept);
+        Assert.False(other);
+    }
+}
