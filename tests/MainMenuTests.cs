@@ -35,7 +35,8 @@ public class MainMenuTests : Play
         Do("click StartTask", "wait 3");
         Assert.Equal(5, PlayerPrefs.GetInt("SelectLevel"));
         Assert.Equal(5, GameManager.instance.level);
-        Assert.Contains("MainTaskText: " + UnityEngine.Object.FindObjectsOfType<Level5MainTask>()[0].taskTips, Commands.Show());
+        Assert.IsType<Level5MainTask>(TaskManager.instance.mainTask);
+        Assert.Contains("MainTaskText: " + TaskManager.instance.mainTask.taskTips, Commands.Show());
         Assert.DoesNotContain("Appconfigs", output.ToString());
         Assert.DoesNotContain("Exception", output.ToString());
     }
