@@ -23,7 +23,6 @@ namespace UnityEngine
         /// <summary> The scene loaded last. </summary>
         public static string scene { get; private set; }
 
-
         public static void AddScene(string name, Action build)
         {
             scenes[name] = build;
@@ -476,13 +475,6 @@ namespace UnityEngine
                         nl.Add(Remap(item, map));
                     }
                     return nl;
-                case IDictionary d:
-                    IDictionary nd = (IDictionary)Activator.CreateInstance(v.GetType());
-                    foreach (DictionaryEntry entry in d)
-                    {
-                        nd[entry.Key] = Remap(entry.Value, map);
-                    }
-                    return nd;
             }
             if (IsSerializableClass(v.GetType()))
             {
