@@ -463,6 +463,10 @@ namespace Example
             {
                 room.Add(thing.name + " at " + thing.transform.position);
             }
+            foreach (Spray cloud in Object.FindObjectsOfType<Spray>())
+            {
+                room.Add("Spray at " + cloud.transform.position);
+            }
             foreach (CheckTargetInArea area in Object.FindObjectsOfType<CheckTargetInArea>())
             {
                 room.Add(area.name + " at " + area.transform.position + (area.inArea ? " (in)" : ""));
