@@ -41,10 +41,10 @@ public class FBXTransformController : MonoBehaviour
         yAngle = transform.eulerAngles.y;
         xAngle = transform.eulerAngles.x;
         // Limits are set as offsets from the starting angles and become absolute here.
-        xLimet.min += xAngle;
-        xLimet.max += xAngle;
-        yLimet.min +=yAngle;
-        yLimet.max +=yAngle;
+        xLimet.min += yAngle;
+        xLimet.max += yAngle;
+        yLimet.min +=xAngle;
+        yLimet.max +=xAngle;
     }
     // Update is called once per frame
     void Update ()
@@ -62,7 +62,7 @@ public class FBXTransformController : MonoBehaviour
                 lastPos = Input.mousePosition;
             }else if(touches[0].phase == TouchPhase.Moved)
             {
-                MoveVision();
+                MoveVision(Input.mousePosition);
             }
         }else if (touches.Length >= 2)
         {
@@ -76,7 +76,7 @@ public class FBXTransformController : MonoBehaviour
                 }
                 if (touches[i].phase == TouchPhase.Began)
                 {
-                    lastPos = Input.mousePosition;
+                    lastPos = touches[i].position;
                     lastHitId = i;
                 }
                 else if (touches[i].phase == TouchPhase.Moved)
@@ -84,7 +84,7 @@ public class FBXTransformController : MonoBehaviour
                     // Only the finger that most recently began a drag rotates; lastHitId starts at
                     // 1.
                     if (lastHitId == i)
-                        MoveVision();
+                        MoveVision(touches[i].position);
 
                 }
             }
@@ -92,9 +92,8 @@ public class FBXTransformController : MonoBehaviour
         }
     }
 
-    private void MoveVision()
+    private void MoveVision(Vector3 currPos)
     {
-        Vector3 currPos = Input.mousePosition;
         Vector3 rot = transform.rotation.eulerAngles;
         Vector3 lastRot = rot;
         float lastYAngle = yAngle;

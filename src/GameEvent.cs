@@ -45,7 +45,7 @@ public static class GameEvent
             // Restores the queue as it was before the last pop, dropping anything pushed since;
             // lastEvents is kept, so each further call restores it again.
             events = new List<Event>(lastEvents.ToArray());
-            count++;
+            count = events.Count;
         }
     }
     public static void Clear()

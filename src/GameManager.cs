@@ -121,7 +121,7 @@ public class GameManager : MonoBehaviour
 
     void Update()
     {
-        if (mTime > 0f)
+        if (mTime > 0f && !gameEnd)
         {
             TimeCount();
         }

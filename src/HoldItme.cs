@@ -26,7 +26,7 @@ public class HoldItme : MonoBehaviour
         }
         else
         {
-            user.transform.DetachChildren();
+            transform.parent = null;
             rigFather.AddComponent<Rigidbody>().useGravity=true;
             rig = rigFather.GetComponent<Rigidbody>();
         }

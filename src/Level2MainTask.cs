@@ -26,9 +26,9 @@ public class Level2MainTask : MonoBehaviour, IMainTask
     }
     public void MainTask()
     {
-        // Once ok is set it stays true. && binds before ||, so the count must equal the target
-        // exactly while the Move animation is playing.
-        if (ok || (outBedCount == taskTargetOutBedCount) && woman.human.animator.GetCurrentAnimatorStateInfo(0).IsName("Move"))
+        // Once ok is set it stays true. && binds before ||, so the count must reach the target
+        // while the Move animation is playing.
+        if (ok || (outBedCount >= taskTargetOutBedCount) && woman.human.animator.GetCurrentAnimatorStateInfo(0).IsName("Move"))
         {
             ok = true;
             return;

@@ -53,6 +53,7 @@ public class Level3MainTask : MonoBehaviour, IMainTask
     void Start()
     {
         woman = GameManager.instance.woman.GetComponent<Woman>();
+        lastPos = woman.transform.position;
         taskManager = TaskManager.instance;
     }
 

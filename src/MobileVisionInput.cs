@@ -22,9 +22,9 @@ public class MobileVisionInput : MonoBehaviour
     {
         lastHitId = 1;
         // The angles are seeded from the target. yAngle then tracks pitch accumulated from this
-        // start value.
+        // start value, read from -180 to 180 so that a slight upward pitch is near 0.
         xAngle = target.eulerAngles.y;
-        yAngle = target.eulerAngles.x;
+        yAngle = Mathf.DeltaAngle(0, target.eulerAngles.x);
 
     }
 
@@ -44,7 +44,7 @@ public class MobileVisionInput : MonoBehaviour
                 }
                 else if (touches[0].phase == TouchPhase.Moved)
                 {
-                    MoveVision();
+                    MoveVision(Input.mousePosition);
                 }
             }
         }
@@ -58,14 +58,14 @@ public class MobileVisionInput : MonoBehaviour
                 {
                     if (touches[i].phase == TouchPhase.Began)
                     {
-                        lastPos = Input.mousePosition;
+                        lastPos = touches[i].position;
                         lastHitId = i;
                     }
                     else if (touches[i].phase == TouchPhase.Moved)
                     {
                         if (lastHitId == i)
                         {
-                            MoveVision();
+                            MoveVision(touches[i].position);
                         }
                     }
                 }
@@ -75,9 +75,8 @@ public class MobileVisionInput : MonoBehaviour
 
     }
 
-    private void MoveVision()
+    private void MoveVision(Vector3 nowPos)
     {
-        Vector3 nowPos = Input.mousePosition;
         Vector3 rotation = target.rotation.eulerAngles;
         var olda = rotation;
         var li = yAngle;
@@ -133,7 +132,7 @@ public class MobileVisionInput : MonoBehaviour
 
         target.eulerAngles = rotation;
 
-        // The current position is stored as the reference for the next frame's direction.
+        // The current position of the dragging finger is the reference for the next frame's direction.
         lastPos = nowPos;
     }
 }

@@ -185,7 +185,8 @@ public class NavMeshAI : MonoBehaviour
                 }
                 else
                 {
-                    noNextPath = false;
+                    indexPath--;
+                    noNextPath = true;
                 }
             }
         }
@@ -201,7 +202,8 @@ public class NavMeshAI : MonoBehaviour
                 }
                 else
                 {
-                    noNextPath = false;
+                    indexPath++;
+                    noNextPath = true;
                 }
             }
         }
@@ -237,13 +239,13 @@ public class NavMeshAI : MonoBehaviour
         Vector3 sta = randomPath.staArea.position;
         Vector3 end = randomPath.endArea.position;
         // x and z are uniform inside the box spanned by staArea and endArea. y is drawn only for
-        // the distance test, which keeps points farther than maxDistance. The loop repeats until a
+        // the distance test, which keeps points nearer than maxDistance. The loop repeats until a
         // point passes both that test and the path check.
         do
         {
             float x = UnityEngine.Random.Range(sta.x, end.x);
             float z = UnityEngine.Random.Range(sta.z, end.z);
-            if ((thisPos - new Vector3(x, UnityEngine.Random.Range(sta.y, end.y), z)).magnitude > randomPath.maxDistance)//限制最大距离
+            if ((thisPos - new Vector3(x, UnityEngine.Random.Range(sta.y, end.y), z)).magnitude < randomPath.maxDistance)//限制最大距离
             {
                 next = RaycastPos(x, z);
                 if (NavMesh.CalculatePath(transform.position, next, NavMesh.AllAreas, meshAgent.path))//检查路径是否可以到达

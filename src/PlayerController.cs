@@ -111,10 +111,10 @@ public class PlayerController : MonoBehaviour
         {
             playerMove.Normalize();
         }
-        // In local space, Atan2(x, z) is the turn in radians. Straight ahead gives 0, and straight
-        // right gives π/2.
+        // In local space, Atan2(x, |z|) is the turn in radians. Straight ahead or back gives 0, and
+        // straight right gives π/2.
         playerMove = transform.InverseTransformDirection(playerMove);
-        playerTurn = Mathf.Atan2(playerMove.x, playerMove.z);//来求得一个z方向前进的情况下的转向量
+        playerTurn = Mathf.Atan2(playerMove.x, Mathf.Abs(playerMove.z));//来求得一个z方向前进的情况下的转向量
         playerForward = playerMove.z;
         if (playerManager.inSmoking)
         {

@@ -276,7 +276,7 @@ public class PlayerManager : MonoBehaviour, IDestructibleObjects
                 {
                     if (inSmoking)
                     {
-                        playerController.Smoking();
+                        StopSmoking();
                     }
                     inSmoking = false;
                 }
@@ -453,7 +453,7 @@ public class PlayerManager : MonoBehaviour, IDestructibleObjects
     /// </summary>
     public void Restry()
     {
-        transform.rotation = new Quaternion(0, 0, 0, 0);
+        transform.rotation = Quaternion.identity;
     }
 
     /// <summary>

@@ -100,11 +100,12 @@ public class PlayerShopUI : MonoBehaviour
     private void UpdateAttr()
     {
         PlayerAttr attr = playerAttr[index];
-        // The public fields act as bar maxima, e.g. attr.maxHp 100 over maxHp 200 fills half.
+        // The public fields act as bar maxima, e.g. attr.maxHp 100 over maxHp 200 fills half;
+        // smokingTime is the shortest feed, so a quicker skin fills more.
         playerAttrSlider[0].fillAmount = attr.maxHp / maxHp;
         playerAttrSlider[1].fillAmount = attr.attack / attack;
         playerAttrSlider[2].fillAmount = attr.speed / speed;
-        playerAttrSlider[3].fillAmount = smokingTime / (attr.smokingTime - smokingTime);
+        playerAttrSlider[3].fillAmount = smokingTime / attr.smokingTime;
         userName.text = attr.name;
     }
 

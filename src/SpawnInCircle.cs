@@ -15,7 +15,7 @@ public class SpawnInCircle : MonoBehaviour
             var rot = transform.rotation;
             for (int i = 0; i < Amount; i++)
             {
-                var angle = UnityEngine.Random.Range(0, 360);
+                var angle = UnityEngine.Random.Range(0f, 360f) * Mathf.Deg2Rad;
                 Vector3 pos = new Vector3(Mathf.Cos(angle), 0, Mathf.Sin(angle));
                 // The square root of a uniform value spreads points evenly over the disc's area
                 // instead of crowding the centre.

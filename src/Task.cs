@@ -11,7 +11,7 @@ public class Task : ScriptableObject
         public BloodType bloodType;
 
         /// <summary>
-        /// Target progress; TaskManager marks the goal done only when progress equals this exactly.
+        /// Target progress; TaskManager marks the goal done once progress reaches it.
         /// </summary>
         public int count;
 

@@ -65,9 +65,9 @@ public class TaskManager : MonoBehaviour
             Tasking tasking = taskings[i];
             if (!tasking.ok)
             {
-                // Needs exact equality; ok is set once, so the sound and message fire once per
-                // task.
-                if (tasking.count == tasking.task.count)
+                // Done once the goal is reached; ok is set once, so the sound and message fire once
+                // per task.
+                if (tasking.count >= tasking.task.count)
                 {
                     tasking.ok = true;
                     AudioManager.instance.PlayMusic(GamePlayUIManager.instance.audioSource, "TaskOk");

@@ -99,9 +99,8 @@ public class Woman : MonoBehaviour, IHuman, IDestructibleObjects
 
     void Update()
     {
-        // At zero or negative hp nothing runs, so the Dead animation below only plays while hp is
-        // still positive.
-        if (hp > 0)
+        // At zero or negative hp only the Dead state runs.
+        if (hp > 0 || state == State.Dead)
         {
             if (state == State.Dead)
             {
@@ -123,9 +122,7 @@ public class Woman : MonoBehaviour, IHuman, IDestructibleObjects
                 // path is still pending.
                 if (!meshAgent.pathPending && meshAgent.remainingDistance == 0 || meshAgent.isStopped)
                 {
-                    // An all-zero quaternion is not a unit rotation; Unity's handling of it
-                    // decides the facing here.
-                    transform.rotation = new Quaternion(0, 0, 0, 0);
+                    transform.rotation = Quaternion.identity;
                     human.animator.SetBool("DigOut", true);
                 }
             }
@@ -151,7 +148,7 @@ public class Woman : MonoBehaviour, IHuman, IDestructibleObjects
                 // result depends on how ExecutionPath treats an existing path.
                 if (!meshAgent.pathPending && meshAgent.remainingDistance == 0 || meshAgent.isStopped)
                 {
-                    transform.rotation = new Quaternion(0, 0, 0, 0);
+                    transform.rotation = Quaternion.identity;
                     human.animator.SetBool("ToBathtub", true);
                     human.meshAI.run = false;
                     state = State.InBathtub;

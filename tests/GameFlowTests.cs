@@ -16,6 +16,11 @@ public class GameFlowTests : Play
         Assert.Equal(1, PlayerPrefs.GetInt("SelectLevel"));
         Assert.Contains("Win", Commands.Show());
         Assert.Contains("Music: GameWin", Commands.Show());
+        // The clock stops with the win, so time-up never comes over the win panel.
+        Build.Set(GameManager.instance, "mTime", 2f);
+        Do("wait 3");
+        Assert.False(OnScreen("WatchAd"));
+        Assert.Equal(1f, Time.timeScale);
         Do("click Next", "wait 2", "click Confirm", "wait 1");
         Assert.Equal(1, GameManager.instance.level);
         Assert.Contains("MainTaskText: 使小姐姐开风扇", Commands.Show());

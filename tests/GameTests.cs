@@ -43,12 +43,24 @@ public class GameTests : Play
     public void G3_TheStickFliesTheDragTurnsAndTheSliderSetsTheTurnSpeed()
     {
         Level(0);
+        Vector3 start = mosquito.transform.position;
+        Do("stick 0 -1", "wait 1", "stick 0 0");
+        Assert.True(mosquito.transform.position.z < start.z - 0.1f);
+        Assert.Equal(start.x, mosquito.transform.position.x, 2);
         Do("stick 1 0", "wait 0.5", "stick 0 0");
         Assert.True(mosquito.transform.position.x > 0.4f);
         Do("drag -100 0");
         Assert.Equal(320f, mosquito.transform.eulerAngles.y, 1);
         Do("click Pause", "slide CameraSpeed 1", "click Close", "drag 100 0");
         Assert.Equal(20f, mosquito.transform.eulerAngles.y, 1);
+        SecondFingerDrag(100);
+        Assert.Equal(80f, mosquito.transform.eulerAngles.y, 1);
+        // A view that starts pitched slightly up still pitches with a drag.
+        GameObject view = new GameObject("View");
+        view.transform.eulerAngles = new Vector3(-5, 0, 0);
+        new GameObject("ViewInput").AddComponent<MobileVisionInput>().target = view.transform;
+        Do("wait 0.1", "drag 0 100");
+        Assert.Equal(335f, view.transform.eulerAngles.x, 1);
     }
 
     [Fact]
@@ -86,8 +98,12 @@ public class GameTests : Play
         mosquito.transform.rotation = Quaternion.Euler(0, -90, 0);
         Do("wait 1.5", "click Feed", "stick 0 1", "wait 1", "stick 0 0", "wait 1.5");
         Assert.Contains("holding Match", Commands.Show());
+        Transform hold = Array.Find(mosquito.GetComponentsInChildren<Transform>(), t => t.name == "Hold");
+        Transform other = new GameObject("Other").transform;
+        other.SetParent(hold, false);
         Do("click Feed", "stick 0 -1", "wait 1", "stick 0 0");
         Assert.DoesNotContain("holding Match", Commands.Show());
+        Assert.Equal(hold, other.parent);
     }
 
     [Fact]

@@ -9,14 +9,15 @@ public class LevelRulesTests : Play
         Level(2);
         Level2MainTask task = Object.FindObjectsOfType<Level2MainTask>()[0];
         task.enabled = false;
-        for (int i = 0; i < 10; i++)
+        // One past the target of 10 still counts once she is up.
+        for (int i = 0; i < 11; i++)
         {
             woman.human.sleep = true;
             task.MainTask();
             woman.human.sleep = false;
             task.MainTask();
         }
-        Assert.Equal(10, task.outBedCount);
+        Assert.Equal(11, task.outBedCount);
         woman.human.animator.Play("SleepUp", 0, 0);
         task.MainTask();
         Assert.False(task.ok);

@@ -152,5 +152,8 @@ public class LevelTests : Play
         }
         WaitFor(() => OnScreen("MainMenu"), 2);
         Assert.False(OnScreen("Next"));
+        Do("wait 0.1");
+        Assert.True(woman.human.animator.GetBool("Dead"));
+        Assert.True(woman.GetComponent<ChangingFace>().IsPlaying("Faint"));
     }
 }

@@ -130,6 +130,7 @@ public class MainMenuTests : Play
         Do("click PlayerShop", "wait 1.2", "click Previous");
         Assert.Contains("Name: Tiger mosquito", Commands.Show());
         Assert.Contains("HpBar 75%", Commands.Show());
+        Assert.Contains("FeedBar 33%", Commands.Show());
         Assert.Equal("Unlock", SpriteOf("Select").name);
         Do("click Next");
         Assert.Contains("Name: Common mosquito", Commands.Show());
@@ -161,8 +162,18 @@ public class MainMenuTests : Play
         }
         Assert.Contains("face Hello; pose Hello", seen);
         Assert.Contains("face Wink; pose Idel", seen);
-        Do("drag 300 0");
+        // The yaw limits are offsets from the start yaw, whatever the start pitch.
+        GameObject pitched = new GameObject("Pitched");
+        pitched.transform.eulerAngles = new Vector3(10, 0, 0);
+        FBXTransformController turn = new GameObject("Turn").AddComponent<FBXTransformController>();
+        turn.target = pitched;
+        Build.Set(turn, "xLimet", new FBXTransformController.Limet { min = -60, max = 60 });
+        Build.Set(turn, "yLimet", new FBXTransformController.Limet { min = -20, max = 20 });
+        Do("wait 0.1", "drag 300 0");
         Assert.Contains("turned (0.00, 60.00, 0.00)", Commands.Show());
+        Assert.Equal(60f, pitched.transform.eulerAngles.y, 1);
+        SecondFingerDrag(-100);
+        Assert.Contains("turned (0.00, 0.00, 0.00)", Commands.Show());
     }
 
     [Fact]

@@ -51,10 +51,19 @@ public class PartsTests : Play
         Transform field = spawner.transform.parent;
         Assert.False(spawner.DoIt);
         Assert.Equal(21, field.childCount);
+        int onWholeRadians = 0;
         for (int i = 0; i < field.childCount; i++)
         {
-            Assert.True((field.GetChild(i).position - spawner.transform.position).magnitude <= 5.001f);
+            Vector3 d = field.GetChild(i).position - spawner.transform.position;
+            Assert.True(d.magnitude <= 5.001f);
+            // Directions are spread over the circle, not on the 360 rays at whole radians.
+            double angle = System.Math.Atan2(d.z, d.x);
+            for (int k = 0; k < 360 && field.GetChild(i) != spawner.transform; k++)
+            {
+                onWholeRadians += System.Math.Abs(System.Math.IEEERemainder(angle - k, 2 * System.Math.PI)) < 1e-3 ? 1 : 0;
+            }
         }
+        Assert.True(onWholeRadians < 10);
     }
 
     [Fact]

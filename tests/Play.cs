@@ -68,6 +68,20 @@ public abstract class Play : IDisposable
         Assert.True(done());
     }
 
+    /// <summary> A first finger rests where the pointer is while a second drags sideways, ten pixels a frame. </summary>
+    protected static void SecondFingerDrag(float dx)
+    {
+        Input.mousePosition = new Vector3(300, 300, 0);
+        for (int i = 0; i <= Math.Abs(dx) / 10; i++)
+        {
+            TouchPhase phase = i == 0 ? TouchPhase.Began : TouchPhase.Moved;
+            Vector2 at = new Vector2 { x = 700 + Math.Sign(dx) * 10 * i, y = 900 };
+            Input.touches = new[] { new Touch { fingerId = 0, phase = TouchPhase.Stationary }, new Touch { fingerId = 1, phase = phase, position = at } };
+            Engine.Frame();
+        }
+        Input.touches = new Touch[0];
+    }
+
     protected static bool OnScreen(string button)
     {
         return Commands.Find(button) != null;

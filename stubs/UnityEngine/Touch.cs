@@ -5,5 +5,6 @@ namespace UnityEngine
     {
         public int fingerId;
         public TouchPhase phase;
+        public Vector2 position;
     }
 }

@@ -8,5 +8,7 @@ namespace UnityEngine
     {
         public float x;
         public float y;
+
+        public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
     }
 }
