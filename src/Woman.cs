@@ -461,7 +461,7 @@ public class Woman : MonoBehaviour, IHuman, IDestructibleObjects
             if (!meshAgent.pathPending && meshAgent.remainingDistance == 0 || meshAgent.isStopped)
             {
                 state = State.InBed;
-                transform.rotation = new Quaternion(0, 0, 0, 0);
+                transform.rotation = Quaternion.identity;
                 human.meshAI.run = false;
                 human.meshAgent.isStopped = true;
                 human.animator.SetBool("InBed", true);
