@@ -9,6 +9,9 @@ namespace UnityEngine
         public float x;
         public float y;
 
-        public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
+        public static implicit operator Vector3(Vector2 v)
+        {
+            return new Vector3(v.x, v.y, 0f);
+        }
     }
 }
