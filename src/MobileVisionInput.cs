@@ -78,8 +78,8 @@ public class MobileVisionInput : MonoBehaviour
     private void MoveVision(Vector3 nowPos)
     {
         Vector3 rotation = target.rotation.eulerAngles;
-        var olda = rotation;
-        var li = yAngle;
+        var lastRotation = rotation;
+        var lastYAngle = yAngle;
         // The dominant drag axis wins. Each moved frame turns by a fixed step regardless of drag
         // length, for example xSpeed 4 gives 4° per frame.
         if (Mathf.Abs(nowPos.x - lastPos.x) > Mathf.Abs(nowPos.y - lastPos.y))
@@ -109,8 +109,8 @@ public class MobileVisionInput : MonoBehaviour
             // undone.
             if (Mathf.Abs(yAngle) > yLimet)
             {
-                rotation.x = olda.x;
-                yAngle = li;
+                rotation.x = lastRotation.x;
+                yAngle = lastYAngle;
             }
         }
 
