@@ -497,12 +497,12 @@ public class Woman : MonoBehaviour, IHuman, IDestructibleObjects
     public void SleepFindPlayer()
     {
         Animator animator = human.animator;
-        AnimatorStateInfo asinfonext = animator.GetNextAnimatorStateInfo(0);
-        AnimatorStateInfo asinfocurrent = animator.GetCurrentAnimatorStateInfo(0);
+        AnimatorStateInfo nextStateInfo = animator.GetNextAnimatorStateInfo(0);
+        AnimatorStateInfo currentStateInfo = animator.GetCurrentAnimatorStateInfo(0);
 
         // Clears the one-shot triggers once the animator starts moving to the next pose, so each
         // reaction plays once.
-        if (asinfonext.IsName("SleepUp") || asinfonext.IsName("SleepRight") || asinfonext.IsName("SleepClimb") || asinfonext.IsName("OutBed"))
+        if (nextStateInfo.IsName("SleepUp") || nextStateInfo.IsName("SleepRight") || nextStateInfo.IsName("SleepClimb") || nextStateInfo.IsName("OutBed"))
         {
             if (animator.GetBool("ToWave"))
             {
@@ -514,10 +514,10 @@ public class Woman : MonoBehaviour, IHuman, IDestructibleObjects
             }
         }
 
-        if (asinfocurrent.IsName("SleepRightWave") || asinfocurrent.IsName("SleepUpWave"))
+        if (currentStateInfo.IsName("SleepRightWave") || currentStateInfo.IsName("SleepUpWave"))
         {
             // The player is only notified after the wave animation is halfway through.
-            if (asinfocurrent.normalizedTime > 0.5f)
+            if (currentStateInfo.normalizedTime > 0.5f)
                 GameManager.instance.player.GetComponent<PlayerManager>().BeWave();
         }
 
@@ -546,7 +546,7 @@ public class Woman : MonoBehaviour, IHuman, IDestructibleObjects
 
         // Runs every frame the attack state is current, so GetItem and reparenting repeat each
         // frame; the weapon returns to the bag as soon as the state ends.
-        if (asinfocurrent.IsName("SleepRightAttack") || asinfocurrent.IsName("SleepUpAttack"))
+        if (currentStateInfo.IsName("SleepRightAttack") || currentStateInfo.IsName("SleepUpAttack"))
         {
             useWeaponIndex = 0;
             weapon = bag.GetItem(useWeaponIndex);
@@ -573,7 +573,7 @@ public class Woman : MonoBehaviour, IHuman, IDestructibleObjects
         }
         // Reaching Move means she is fully out of bed; endurance is re-rolled so the next sleep
         // starts fresh.
-        if (asinfonext.IsName("Move"))
+        if (nextStateInfo.IsName("Move"))
         {
             GameManager.instance.player.GetComponent<PlayerManager>().Found();
 
@@ -615,8 +615,8 @@ public class Woman : MonoBehaviour, IHuman, IDestructibleObjects
                         return;
                     }
 
-                    int isSleepRight = UnityEngine.Random.Range(0, 3);
-                    switch (isSleepRight)
+                    int sleepPose = UnityEngine.Random.Range(0, 3);
+                    switch (sleepPose)
                     {
                         case 0:
                             animator.SetBool("ToRightSleep", false);
