@@ -16,7 +16,7 @@ public class NavMeshAI : MonoBehaviour
     private float intervalTimer;
     private Vector3 nextPos;
     private int indexPath;
-    private bool just = true;
+    private bool ascending = true;
     private bool noNextPath;
     public NavMeshAgent meshAgent;
     public bool run = true;
@@ -173,14 +173,14 @@ public class NavMeshAI : MonoBehaviour
         {
             return;
         }
-        if (just)
+        if (ascending)
         {
             indexPath++;
             if (indexPath == fixedPath.Length)
             {
                 if (loopPath)
                 {
-                    just = !just;
+                    ascending = !ascending;
                     indexPath -= 2;
                 }
                 else
@@ -197,7 +197,7 @@ public class NavMeshAI : MonoBehaviour
             {
                 if (loopPath)
                 {
-                    just = !just;
+                    ascending = !ascending;
                     indexPath += 2;
                 }
                 else
@@ -272,15 +272,15 @@ public class NavMeshAI : MonoBehaviour
         // entry, and transforms must not be empty. The result is a Path with zero wait.
         Vector3 thisPos = transform.position;
         Transform result = transforms[0];
-        float pathLeft = (thisPos - result.position).magnitude;
+        float farthestDistance = (thisPos - result.position).magnitude;
         for (int i = 1; i < transforms.Length; i++)
         {
-            Transform target = transforms[i];
-            float pathRight = (thisPos - target.position).magnitude;
-            if (pathRight > pathLeft)
+            Transform candidate = transforms[i];
+            float distance = (thisPos - candidate.position).magnitude;
+            if (distance > farthestDistance)
             {
-                pathLeft = pathRight;
-                result = target;
+                farthestDistance = distance;
+                result = candidate;
             }
         }
 
@@ -296,27 +296,25 @@ public class NavMeshAI : MonoBehaviour
     public Path GetFarthestPath(Transform[] transforms, Vector3 target)
     {
         // Same choice, but measured from target instead of the agent.
-        Vector3 thisPos = target;
         Transform result = transforms[0];
-        float pathLeft = (thisPos - result.position).magnitude;
+        float farthestDistance = (target - result.position).magnitude;
         for (int i = 1; i < transforms.Length; i++)
         {
-            Transform target2 = transforms[i];
-            float pathRight = (thisPos - target2.position).magnitude;
-            if (pathRight > pathLeft)
+            Transform candidate = transforms[i];
+            float distance = (target - candidate.position).magnitude;
+            if (distance > farthestDistance)
             {
-                pathLeft = pathRight;
-                result = target2;
+                farthestDistance = distance;
+                result = candidate;
             }
         }
+
+        Path resultPath = new Path
         {
-            Path resultPath = new Path
-            {
-                transform = result,
-                intervalTime = 0
-            };
-            return resultPath;
-        }
+            transform = result,
+            intervalTime = 0
+        };
+        return resultPath;
     }
 
     public int GetFixedLength()
