@@ -110,7 +110,6 @@ public class PlayerManager : MonoBehaviour, IDestructibleObjects
     {
         instance = this;
         playerCollider = GetComponent<CapsuleCollider>();
-        Transform[] transforms = transform.GetComponentsInChildren<Transform>();
         lastChangeBackCameraPos = changeBackCameraPos;
         // Kept so that stopping feeding can restore both the camera position and the pull-back
         // amount.
@@ -121,9 +120,8 @@ public class PlayerManager : MonoBehaviour, IDestructibleObjects
     {
         staAttackTime = Time.time;
         playerController = GetComponent<PlayerController>();
-        BloodType bloodType = BloodType.Arm;
-        // One counter per BloodType value. Arm only serves to reach the enum type.
-        smokingPosCount = new int[bloodType.GetType().GetEnumNames().Length];
+        // One counter per BloodType value.
+        smokingPosCount = new int[typeof(BloodType).GetEnumNames().Length];
         staSmokingTime = 0;
         inSmoking = false;
     }
@@ -157,7 +155,7 @@ public class PlayerManager : MonoBehaviour, IDestructibleObjects
         }
         else
         {
-            CheckMonthInSkin();
+            CheckMouthInSkin();
 
             InSmoking();
             if (inSmoking)
@@ -199,7 +197,7 @@ public class PlayerManager : MonoBehaviour, IDestructibleObjects
         playerController.animator = transform.GetChild(fbxIndex).gameObject.GetComponent<Animator>();
     }
 
-    private void CheckMonthInSkin()//検查嘴与人体的碰撞是否有变化
+    private void CheckMouthInSkin()//検查嘴与人体的碰撞是否有变化
     {
         RaycastHit hit = new RaycastHit();
         aim = false;
@@ -208,14 +206,14 @@ public class PlayerManager : MonoBehaviour, IDestructibleObjects
         if (Physics.Raycast(transform.position, transform.forward.normalized, out hit, 0.05f))
         {
             string hitTag = hit.collider.tag;
-            GameObject humanSkin = hit.collider.gameObject;
-            if (hitTag == "Human" && humanSkin.GetComponent<HumanSkin>() != null)
+            GameObject hitObject = hit.collider.gameObject;
+            if (hitTag == "Human" && hitObject.GetComponent<HumanSkin>() != null)
             {
                 aim = true;
                 findHuman = true;
                 findHoldItme = false;
                 findSwitchItem = false;
-                findHumanSkin = humanSkin;
+                findHumanSkin = hitObject;
             }
             else
             {
@@ -224,7 +222,7 @@ public class PlayerManager : MonoBehaviour, IDestructibleObjects
             //holding
             if (hitTag == "Hold")
             {
-                holdItme = humanSkin.GetComponent<HoldItme>();
+                holdItme = hitObject.GetComponent<HoldItme>();
                 aim = true;
                 findHoldItme = true;
                 findHuman = false;
@@ -232,7 +230,7 @@ public class PlayerManager : MonoBehaviour, IDestructibleObjects
             }//开关
             else if (hitTag == "Switch")
             {
-                switchItem = humanSkin.GetComponent<ISwitch>();
+                switchItem = hitObject.GetComponent<ISwitch>();
                 aim = true;
                 findSwitchItem = true;
                 findHuman = false;
@@ -274,10 +272,7 @@ public class PlayerManager : MonoBehaviour, IDestructibleObjects
             {
                 if (inSmoking)
                 {
-                    if (inSmoking)
-                    {
-                        StopSmoking();
-                    }
+                    StopSmoking();
                     inSmoking = false;
                 }
             }
@@ -381,7 +376,6 @@ public class PlayerManager : MonoBehaviour, IDestructibleObjects
 
     private void InSmoking()
     {
-        float timer = Time.time;
         // Progress counts only while a skin is targeted and inSmoking holds. The skin's root must
         // carry a Woman component.
         if (findHumanSkin)
@@ -391,7 +385,6 @@ public class PlayerManager : MonoBehaviour, IDestructibleObjects
                 HumanSkin humanSkin = findHumanSkin.GetComponent<HumanSkin>();
                 if (humanSkin)
                 {
-                    bool update = false;
                     bool human = findHumanSkin.transform.root.GetComponent<Woman>().human;
                     staSmokingTime += Time.deltaTime;
                     // Every smokingTime seconds, in Task mode the skin's sub-task gets +1 and hp gets +5
@@ -399,7 +392,6 @@ public class PlayerManager : MonoBehaviour, IDestructibleObjects
                     if (staSmokingTime > smokingTime)
                     {
                         staSmokingTime = 0;
-                        update = true;
                         //执行任务
                         if (GameManager.instance.gameMode == GameMode.Task)
                         {
@@ -414,10 +406,6 @@ public class PlayerManager : MonoBehaviour, IDestructibleObjects
                         gamePlayUI.smokingOkAnima.Play("UISmokingOk");
                         gamePlayUI.hpAnima.Play("UIHpAdd");
 
-                    }
-                    if (update)
-                    {
-                        staSmokingTime = 0;
                     }
                 }
             }
