@@ -72,8 +72,8 @@ public class Human : ScriptableObject
 
     public void LookPlayer()
     {
-        GameObject play = GameManager.instance.player;
-        PlayerManager pm = play.GetComponent<PlayerManager>();
+        GameObject player = GameManager.instance.player;
+        PlayerManager pm = player.GetComponent<PlayerManager>();
 
         lastFindPlayer = findPlayer;
 
@@ -153,13 +153,13 @@ public class Human : ScriptableObject
 
         GameObject player = GameManager.instance.player;
         Transform targetT = player.transform;
-        float targetDis = Vector3.ProjectOnPlane(targetT.position - transform.position, Vector3.up).magnitude;
+        float playerDis = Vector3.ProjectOnPlane(targetT.position - transform.position, Vector3.up).magnitude;
         
-        if (targetDis <= attackDis || lookPlayer && Vector3.ProjectOnPlane(targetT.position - transform.position, Vector3.up).magnitude <= attackDis)
+        if (playerDis <= attackDis || lookPlayer && Vector3.ProjectOnPlane(targetT.position - transform.position, Vector3.up).magnitude <= attackDis)
         {
-            Vector3 humanUp = transform.forward;
+            Vector3 humanForward = transform.forward;
             Vector3 humanTargetVec = player.transform.position - transform.position;
-            float humanRotateAngle = LMath.GetToTargetRotateAngle(humanUp, humanTargetVec, transform.up);
+            float humanRotateAngle = LMath.GetToTargetRotateAngle(humanForward, humanTargetVec, transform.up);
             Vector3 humanRe = transform.localEulerAngles;
             if (Mathf.Abs(humanRotateAngle) > 20)
             {
@@ -170,7 +170,7 @@ public class Human : ScriptableObject
                 );
             }
 
-            if (targetDis <= this.targetDis)
+            if (playerDis <= targetDis)
             {
                 return true;
             }
