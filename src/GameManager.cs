@@ -148,8 +148,7 @@ public class GameManager : MonoBehaviour
         {
             if (player.GetComponent<PlayerManager>().hp > 0)
             {
-                bool win = true;
-                win = taskSystem.mainTaskOk;
+                bool win = taskSystem.mainTaskOk;
                 if (win)
                 {
                     foreach (var i in taskSystem.taskings)
