@@ -24,7 +24,7 @@ public class GamePlayUI : MonoBehaviour
 
     public MobileVisionInput mobileVisionInput;
     [HideInInspector] public float lastMobileXSpeed;
-    [HideInInspector] public float lastMobildYSpeed;
+    [HideInInspector] public float lastMobileYSpeed;
 
     public Image womanHp;
 
@@ -50,7 +50,7 @@ public class GamePlayUI : MonoBehaviour
         audioSource = GetComponent<AudioSource>();
 
         lastMobileXSpeed = mobileVisionInput.xSpeed;
-        lastMobildYSpeed = mobileVisionInput.ySpeed;
+        lastMobileYSpeed = mobileVisionInput.ySpeed;
     }
 
     public void TaskClick()
@@ -138,9 +138,7 @@ public class GamePlayUI : MonoBehaviour
         if (playerManager.inSmoking)
         {
             smoking.SetActive(true);
-            float staTime = playerManager.staSmokingTime;
-            float smoTime = playerManager.smokingTime;
-            smoking.transform.GetChild(0).GetComponent<Image>().fillAmount= staTime / smoTime;
+            smoking.transform.GetChild(0).GetComponent<Image>().fillAmount= playerManager.staSmokingTime / playerManager.smokingTime;
         }
         else
         {

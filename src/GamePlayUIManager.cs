@@ -110,7 +110,7 @@ public class GamePlayUIManager : MonoBehaviour
         GamePlayUI gpui = gamePlayUI.GetComponent<GamePlayUI>();
         MobileVisionInput mvi = gpui.mobileVisionInput;
         mvi.xSpeed = gpui.lastMobileXSpeed + value * 2;
-        mvi.ySpeed = gpui.lastMobildYSpeed + value * 2;
+        mvi.ySpeed = gpui.lastMobileYSpeed + value * 2;
     }
 
     public void GamePause()
@@ -119,9 +119,9 @@ public class GamePlayUIManager : MonoBehaviour
         gamePauseUI.SetActive(true);
         gamePlayUI.SetActive(false);
         
-        Animator animators = gamePauseUI.GetComponent<GamePauseUI>().GetComponent<Animator>();
-        animators.Play("UIPauseUI");
-        StartCoroutine(WaitPauseUIAnimaPlay(animators));
+        Animator animator = gamePauseUI.GetComponent<Animator>();
+        animator.Play("UIPauseUI");
+        StartCoroutine(WaitPauseUIAnimaPlay(animator));
         using (AndroidJavaClass jo = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
             using (AndroidJavaObject jo1 = jo.GetStatic<AndroidJavaObject>("currentActivity"))
@@ -131,12 +131,12 @@ public class GamePlayUIManager : MonoBehaviour
         }
     }
 
-    IEnumerator WaitPauseUIAnimaPlay(Animator animators)
+    IEnumerator WaitPauseUIAnimaPlay(Animator animator)
     {
         bool wait = true;
         do
         {
-            AnimatorStateInfo ani = animators.GetCurrentAnimatorStateInfo(0);
+            AnimatorStateInfo ani = animator.GetCurrentAnimatorStateInfo(0);
             if (ani.IsName("UIPauseUI") && ani.normalizedTime > 1)
             {
                 wait = false;
