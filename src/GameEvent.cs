@@ -30,9 +30,8 @@ public static class GameEvent
             // The snapshot includes the event being popped, so ReturnEvent puts it back at the
             // front.
             lastEvents = new List<Event>(events.ToArray());
-            int arrayIndex = 0;
-            Event e = events[arrayIndex];
-            events.RemoveAt(arrayIndex);
+            Event e = events[0];
+            events.RemoveAt(0);
             return e;
         }
         return null;
