@@ -84,8 +84,8 @@ public class Level3MainTask : MonoBehaviour, IMainTask
         }
         lastPos = woman.transform.position;
 
-        // & on bools gives the same result as &&. Once toOk is set it stays set.
-        if (currentWalkDistance >= taskTargetWalkDistance & complete)
+        // Once toOk is set it stays set.
+        if (currentWalkDistance >= taskTargetWalkDistance && complete)
         {
             toOk = true;
         }
