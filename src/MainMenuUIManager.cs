@@ -173,7 +173,7 @@ public class MainMenuUIManager : MonoBehaviour
     {
         var cameraAnima = Camera.main.GetComponent<Animator>();
         var mainMenuAnima = mainMenuUI.GetComponent<Animator>();
-        var welfareUIAnima = womanShopUI.GetComponent<Animator>();
+        var womanShopAnima = womanShopUI.GetComponent<Animator>();
 
         // The camera animator's progress decides open versus close for all three animators, which
         // are then driven together.
@@ -181,20 +181,20 @@ public class MainMenuUIManager : MonoBehaviour
         {
             cameraAnima.speed = -1f;
             mainMenuAnima.speed = -1f;
-            welfareUIAnima.speed = -1f;
+            womanShopAnima.speed = -1f;
             mainMenuAnima.Play("UIShowWomanShop", 0, 1);
             cameraAnima.Play("CameraShowWomanShop", 0, 1);
-            welfareUIAnima.Play("UIWomanShop", 0, 1);
+            womanShopAnima.Play("UIWomanShop", 0, 1);
             return;
         }
         else
         {
             cameraAnima.speed = 1f;
             mainMenuAnima.speed = 1f;
-            welfareUIAnima.speed = 1f;
+            womanShopAnima.speed = 1f;
             mainMenuAnima.Play("UIShowWomanShop", 0, 0);
             cameraAnima.Play("CameraShowWomanShop", 0, 0);
-            welfareUIAnima.Play("UIWomanShop", 0, 0);
+            womanShopAnima.Play("UIWomanShop", 0, 0);
         }
 
         using (AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
@@ -206,32 +206,32 @@ public class MainMenuUIManager : MonoBehaviour
         }
     }
 
-    //进入塔防购买界面
+    //进入玩家商店界面
     public void ShowPlayerShop()
     {
         var cameraAnima = Camera.main.GetComponent<Animator>();
         var mainMenuAnima = mainMenuUI.GetComponent<Animator>();
-        var towerDefenseAnima = playerShopUI.GetComponent<Animator>();
+        var playerShopAnima = playerShopUI.GetComponent<Animator>();
 
         // This works like ShowWomanShop: the camera's finished clip means close, played backward.
         if (cameraAnima.GetCurrentAnimatorStateInfo(0).normalizedTime > 1)
         {
             cameraAnima.speed = -1f;
             mainMenuAnima.speed = -1f;
-            towerDefenseAnima.speed = -1f;
+            playerShopAnima.speed = -1f;
             mainMenuAnima.Play("UIShowWomanShop", 0, 1);
             cameraAnima.Play("CameraShowPlayerShop", 0, 1);
-            towerDefenseAnima.Play("UIShowPlayerShop", 0, 1);
+            playerShopAnima.Play("UIShowPlayerShop", 0, 1);
             return;
         }
         else
         {
             cameraAnima.speed = 1f;
             mainMenuAnima.speed = 1f;
-            towerDefenseAnima.speed = 1f;
+            playerShopAnima.speed = 1f;
             mainMenuAnima.Play("UIShowWomanShop", 0, 0);
             cameraAnima.Play("CameraShowPlayerShop", 0, 0);
-            towerDefenseAnima.Play("UIShowPlayerShop", 0, 0);
+            playerShopAnima.Play("UIShowPlayerShop", 0, 0);
         }
 
         using (AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
