@@ -28,7 +28,7 @@ public class PlayerShopUI : MonoBehaviour
     void Start()
     {
         backButton.onClick.AddListener(MainMenuUIManager.instance.ShowPlayerShop);
-        befromButton.onClick.AddListener(Beform);
+        befromButton.onClick.AddListener(Previous);
         nextButton.onClick.AddListener(Next);
         animator = GetComponent<Animator>();
         animator.StartPlayback();
@@ -62,7 +62,7 @@ public class PlayerShopUI : MonoBehaviour
         UpdateSkin(index);
     }
 
-    private void Beform()
+    private void Previous()
     {
         index--;
         if (index==-1)
