@@ -90,10 +90,10 @@ public class WomanShopUI : MonoBehaviour
             Button upperBodyButton = AddButton(uppperBodyImage[i], upperBody);
             upperBodyButton.onClick.AddListener(() =>
             {
-                SelectUppperBody(n);
+                SelectUpperBody(n);
             });
             // Child 2 is the lock overlay, shown unless the part is marked 1 as unlocked.
-            upperBodyButton.transform.GetChild(2).gameObject.SetActive(PlayerPrefs.GetInt("UnlockUpBodySkin" + i, 0) == 1 ? false : true);
+            upperBodyButton.transform.GetChild(2).gameObject.SetActive(PlayerPrefs.GetInt("UnlockUpBodySkin" + i, 0) != 1);
         }
 
         for (int i = 0; i < lowerBodyImage.Length; i++)
@@ -104,7 +104,7 @@ public class WomanShopUI : MonoBehaviour
             {
                 SelectLowerBody(n);
             });
-            lowerBodyButton.transform.GetChild(2).gameObject.SetActive(PlayerPrefs.GetInt("UnlockDownBodySkin" + i, 0) == 1 ? false : true);
+            lowerBodyButton.transform.GetChild(2).gameObject.SetActive(PlayerPrefs.GetInt("UnlockDownBodySkin" + i, 0) != 1);
         }
 
         // Child 1 is the selection marker; the saved index must be within the number of buttons
@@ -134,7 +134,7 @@ public class WomanShopUI : MonoBehaviour
         return button;
     }
 
-    void SelectUppperBody(int newSelect)
+    void SelectUpperBody(int newSelect)
     {
         // Locked parts can still be previewed, but only unlocked ones are saved as the selection.
         if (PlayerPrefs.GetInt("UnlockUpBodySkin" + newSelect, 0) == 1)
