@@ -12,11 +12,7 @@ public class FBXTransformController : MonoBehaviour
     private float xSpeed = 6f;
     [SerializeField]
     private float ySpeed = 6f;
-    /// <summary>
-    /// Hides Component.transform; from Start on it refers to the target's transform, not this
-    /// object's.
-    /// </summary>
-    private Transform transform;
+    private Transform targetTransform;
     private Vector3 lastPos;
     private int lastHitId;
 
@@ -35,11 +31,11 @@ public class FBXTransformController : MonoBehaviour
     // Use this for initialization
     void Start ()
     {
-        transform = target.GetComponent<Transform>();
+        targetTransform = target.GetComponent<Transform>();
         lastHitId = 1;
 
-        yAngle = transform.eulerAngles.y;
-        xAngle = transform.eulerAngles.x;
+        yAngle = targetTransform.eulerAngles.y;
+        xAngle = targetTransform.eulerAngles.x;
         // Limits are set as offsets from the starting angles and become absolute here.
         xLimet.min += yAngle;
         xLimet.max += yAngle;
@@ -94,7 +90,7 @@ public class FBXTransformController : MonoBehaviour
 
     private void MoveVision(Vector3 currPos)
     {
-        Vector3 rot = transform.rotation.eulerAngles;
+        Vector3 rot = targetTransform.rotation.eulerAngles;
         Vector3 lastRot = rot;
         float lastYAngle = yAngle;
         float lastXAngle = xAngle;
@@ -148,7 +144,7 @@ public class FBXTransformController : MonoBehaviour
             rot.y += 360;
         if (rot.z < 0)
             rot.z += 360;
-        transform.eulerAngles = rot;
+        targetTransform.eulerAngles = rot;
         lastPos = currPos;
     }
 
