@@ -34,10 +34,10 @@ public class Insecticide : MonoBehaviour, IHumanWeapon
             {
                 AudioManager.instance.PlaySound(audioSource, "InsecticideAttack");
                 staAttackTime = time;
-                GameObject h = Object.Instantiate(sprayPre, spoutPos.position, spoutPos.rotation); //生成喷雾
-                h.GetComponent<Rigidbody>().velocity = spoutPos.transform.forward * spraySpeed; //设置速度
-                h.GetComponent<IHumanWeapon>().use = true;
-                Object.Destroy(h, desTime);
+                GameObject spray = Object.Instantiate(sprayPre, spoutPos.position, spoutPos.rotation); //生成喷雾
+                spray.GetComponent<Rigidbody>().velocity = spoutPos.transform.forward * spraySpeed; //设置速度
+                spray.GetComponent<IHumanWeapon>().use = true;
+                Object.Destroy(spray, desTime);
             }
         }
     }
