@@ -160,12 +160,11 @@ public class PlayerController : MonoBehaviour
         }
     }
 
-    void RestoryNormal()
+    void RestoreNormal()
     {
         Vector3 angler = transform.localEulerAngles;
 
         float ex = Mathf.Abs(angler.x);
-        float ey = Mathf.Abs(angler.y);
         float ez = Mathf.Abs(angler.z);
         transform.localEulerAngles = new Vector3(ex != 0 ? 0 : angler.x, angler.y, ez != 0 ? 0 : angler.z);
     }
