@@ -6,7 +6,7 @@ using Xunit;
 public class GameFlowTests : Play
 {
     [Fact]
-    public void G13_WinningUnlocksTheNextLevelAndNextLoadsIt()
+    public void WinningUnlocksTheNextLevelAndNextLoadsIt()
     {
         Level(0);
         TaskManager.instance.taskings[0].count = 2;
@@ -27,7 +27,7 @@ public class GameFlowTests : Play
     }
 
     [Fact]
-    public void G15_PauseStopsTimeCloseResumesAndItsButtonsWork()
+    public void PauseStopsTimeCloseResumesAndItsButtonsWork()
     {
         Level(0);
         Do("click Pause", "wait 1.2");
@@ -46,7 +46,7 @@ public class GameFlowTests : Play
     }
 
     [Fact]
-    public void G16_AfterNinetySecondsTheTimePanelPausesAndWatchAdGivesMore()
+    public void AfterNinetySecondsTheTimePanelPausesAndWatchAdGivesMore()
     {
         Level(0);
         Do("wait 89");
@@ -61,7 +61,7 @@ public class GameFlowTests : Play
     }
 
     [Fact]
-    public void G17_AtHpZeroTheDeathPanelPausesRebornRestoresCancelLeaves()
+    public void AtHpZeroTheDeathPanelPausesRebornRestoresCancelLeaves()
     {
         Level(0);
         mosquito.hp = 0;
@@ -77,7 +77,7 @@ public class GameFlowTests : Play
     }
 
     [Fact]
-    public void G18_DeadShowsTheLoseScreenThenTheRecommendedPlayerShop()
+    public void DeadShowsTheLoseScreenThenTheRecommendedPlayerShop()
     {
         Level(0);
         PlayerController controller = PlayerController.instance;
@@ -98,7 +98,7 @@ public class GameFlowTests : Play
     }
 
     [Fact]
-    public void G19_TheGamesLoadingScreenWaitsForConfirm()
+    public void TheGamesLoadingScreenWaitsForConfirm()
     {
         Level(0);
         Do("click Pause", "click Restart", "wait 3");

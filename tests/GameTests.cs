@@ -6,7 +6,7 @@ using Xunit;
 public class GameTests : Play
 {
     [Fact]
-    public void G1_TheLevelStartsWithItsTaskRowsTheStoredSkinAndClothes()
+    public void TheLevelStartsWithItsTaskRowsTheStoredSkinAndClothes()
     {
         PlayerPrefs.SetInt("PlayerSkinSet", 1);
         PlayerPrefs.SetInt("UpBodySkinSet", -1);
@@ -29,7 +29,7 @@ public class GameTests : Play
     }
 
     [Fact]
-    public void G2_TaskPanelHidesShowsAndGivesTheTipAfterTheAd()
+    public void TaskPanelHidesShowsAndGivesTheTipAfterTheAd()
     {
         Level(0);
         Assert.DoesNotContain("TaskPanel", Commands.Show());
@@ -40,7 +40,7 @@ public class GameTests : Play
     }
 
     [Fact]
-    public void G3_TheStickFliesTheDragTurnsAndTheSliderSetsTheTurnSpeed()
+    public void TheStickFliesTheDragTurnsAndTheSliderSetsTheTurnSpeed()
     {
         Level(0);
         Vector3 start = mosquito.transform.position;
@@ -64,7 +64,7 @@ public class GameTests : Play
     }
 
     [Fact]
-    public void G4_FeedingOnTheArmCountsTheSubTaskAndHealsUntilItIsDone()
+    public void FeedingOnTheArmCountsTheSubTaskAndHealsUntilItIsDone()
     {
         Level(0);
         mosquito.hp = 50;
@@ -81,7 +81,7 @@ public class GameTests : Play
     }
 
     [Fact]
-    public void G5_ATapFlipsTheSwitchAimedAt()
+    public void ATapFlipsTheSwitchAimedAt()
     {
         Level(0);
         mosquito.transform.position = new Vector3(-1.43f, 1f, -0.3f);
@@ -91,7 +91,7 @@ public class GameTests : Play
     }
 
     [Fact]
-    public void G5_ATapPicksUpTheThingAimedAtAndTheNextDropsIt()
+    public void ATapPicksUpTheThingAimedAtAndTheNextDropsIt()
     {
         Level(1);
         mosquito.transform.position = new Vector3(-0.39f, 1f, -1f);
@@ -107,7 +107,7 @@ public class GameTests : Play
     }
 
     [Fact]
-    public void G6_FedOnSheWavesGetsUpChasesAndGoesBackToBedOnceItGetsAway()
+    public void FedOnSheWavesGetsUpChasesAndGoesBackToBedOnceItGetsAway()
     {
         Level(0);
         Do("stick 0 1", "wait 2", "stick 0 0", "down Feed");
@@ -121,7 +121,7 @@ public class GameTests : Play
     }
 
     [Fact]
-    public void G7_TheTVOnSendsHerToSwitchTheLightOnThenToTheTV()
+    public void TheTVOnSendsHerToSwitchTheLightOnThenToTheTV()
     {
         Level(0);
         GameObject.FindObjectsOfType<TVSwitch>()[0].Switch();

@@ -25,7 +25,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void G8_Level1TheMatchCarriedToTheFirePointLightsItAndSheSwitchesTheFanOn()
+    public void Level1TheMatchCarriedToTheFirePointLightsItAndSheSwitchesTheFanOn()
     {
         Level(1);
         Fly(new Vector3(-0.39f, 1f, -1f), -90);
@@ -39,7 +39,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void G9_Level2HerGettingUpTheSetNumberOfTimesIsDone()
+    public void Level2HerGettingUpTheSetNumberOfTimesIsDone()
     {
         Level(2);
         Find<Level2MainTask>().taskTargetOutBedCount = 1;
@@ -49,7 +49,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void G10_Level3AfterTheWalkSheOpensTheShowerDoorAndTheMosquitoInTheBathroomWins()
+    public void Level3AfterTheWalkSheOpensTheShowerDoorAndTheMosquitoInTheBathroomWins()
     {
         Level(3);
         TaskManager.instance.taskings[0].count = 2;
@@ -63,7 +63,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void G11_Level4TheShampooSpraysHerFaceThenTheTapSendsHerToTheShower()
+    public void Level4TheShampooSpraysHerFaceThenTheTapSendsHerToTheShower()
     {
         Level(4);
         Level4MainTask task = Find<Level4MainTask>();
@@ -96,7 +96,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void G12_Level5ClothesInTheWaterBringTheSoapAndTheSoapOnHerHeadMakesHerFaint()
+    public void Level5ClothesInTheWaterBringTheSoapAndTheSoapOnHerHeadMakesHerFaint()
     {
         Level(5);
         Level5MainTask task = Find<Level5MainTask>();
@@ -120,7 +120,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void G13_NextShowsAfterLevel4ButNotAfterTheLastLevel()
+    public void NextShowsAfterLevel4ButNotAfterTheLastLevel()
     {
         Level(4);
         Find<Level4MainTask>().womanInShowerArea.inArea = true;
@@ -134,7 +134,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void G14_BattleSheChasesTheFeedButtonHurtsHerAndHerDeathWins()
+    public void BattleSheChasesTheFeedButtonHurtsHerAndHerDeathWins()
     {
         PlayerPrefs.SetInt("SelectLevel", 0);
         Open("BattleMode");

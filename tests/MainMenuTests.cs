@@ -11,7 +11,7 @@ public class MainMenuTests : Play
     }
 
     [Fact]
-    public void M1_StartTaskStoresTheLastUnlockedLevelAfterTheFirstPlayCallback()
+    public void StartTaskStoresTheLastUnlockedLevelAfterTheFirstPlayCallback()
     {
         PlayerPrefs.SetInt("UnlockLevel1", 1);
         PlayerPrefs.SetInt("UnlockLevel3", 1);
@@ -24,7 +24,7 @@ public class MainMenuTests : Play
     }
 
     [Fact]
-    public void M1_AfterTheLastLevelIsWonStartTaskStartsTheLastLevel()
+    public void AfterTheLastLevelIsWonStartTaskStartsTheLastLevel()
     {
         for (int i = 0; i < 7; i++)
         {
@@ -42,7 +42,7 @@ public class MainMenuTests : Play
     }
 
     [Fact]
-    public void M2_StartBattleStoresLevelZeroAndLoadsBattleMode()
+    public void StartBattleStoresLevelZeroAndLoadsBattleMode()
     {
         PlayerPrefs.SetInt("SelectLevel", 3);
         Do("click StartBattle", "wait 2");
@@ -51,7 +51,7 @@ public class MainMenuTests : Play
     }
 
     [Fact]
-    public void M3_SoundAndMusicFlipStoreAndSwapTheirSprites()
+    public void SoundAndMusicFlipStoreAndSwapTheirSprites()
     {
         Do("click Sound", "click Music");
         Assert.Equal(0, PlayerPrefs.GetInt("Sound", 1));
@@ -65,7 +65,7 @@ public class MainMenuTests : Play
     }
 
     [Fact]
-    public void M3_MusicStoredOffIsNotPlayedAtStart()
+    public void MusicStoredOffIsNotPlayedAtStart()
     {
         PlayerPrefs.SetInt("Music", 0);
         Open();
@@ -73,7 +73,7 @@ public class MainMenuTests : Play
     }
 
     [Fact]
-    public void M4_ALockedLevelIsUnlockedThroughTheDialogAndThenStarts()
+    public void ALockedLevelIsUnlockedThroughTheDialogAndThenStarts()
     {
         Do("click SelectLevel", "wait 1.2", "click Level3");
         Assert.True(OnScreen("Unlock"));
@@ -89,7 +89,7 @@ public class MainMenuTests : Play
     }
 
     [Fact]
-    public void M4_BackClosesLevelSelect()
+    public void BackClosesLevelSelect()
     {
         Do("click SelectLevel", "wait 1.2", "click Back", "wait 1.2");
         Assert.False(OnScreen("Level0"));
@@ -97,7 +97,7 @@ public class MainMenuTests : Play
     }
 
     [Fact]
-    public void M5_ALockedTopIsPreviewedRevertedOnBackAndKeptOnceUnlocked()
+    public void ALockedTopIsPreviewedRevertedOnBackAndKeptOnceUnlocked()
     {
         Do("click WomanShop", "wait 1.2", "click Top1");
         Assert.Contains("Woman: Bottom0, Top1", Commands.Show());
@@ -112,7 +112,7 @@ public class MainMenuTests : Play
     }
 
     [Fact]
-    public void M5_AnUnlockedBottomIsSavedAndATopTakesTheMosaicOff()
+    public void AnUnlockedBottomIsSavedAndATopTakesTheMosaicOff()
     {
         PlayerPrefs.SetInt("UnlockDownBodySkin2", 1);
         Do("click WomanShop", "wait 1.2", "click Bottom2");
@@ -125,7 +125,7 @@ public class MainMenuTests : Play
     }
 
     [Fact]
-    public void M6_PlayerShopWrapsShowsAttributesAndUnlocksASkin()
+    public void PlayerShopWrapsShowsAttributesAndUnlocksASkin()
     {
         Do("click PlayerShop", "wait 1.2", "click Previous");
         Assert.Contains("Name: Tiger mosquito", Commands.Show());
@@ -143,7 +143,7 @@ public class MainMenuTests : Play
     }
 
     [Fact]
-    public void M6_TheRecommendPanelsRequestOpensThePlayerShop()
+    public void TheRecommendPanelsRequestOpensThePlayerShop()
     {
         RecommendState.goPlayerShop = true;
         Do("wait 1.2");
@@ -152,7 +152,7 @@ public class MainMenuTests : Play
     }
 
     [Fact]
-    public void M7_TheMenuWomanWavesWinksAndTurnsWithinLimits()
+    public void TheMenuWomanWavesWinksAndTurnsWithinLimits()
     {
         string seen = "";
         for (int i = 0; i < 60; i++)
@@ -177,7 +177,7 @@ public class MainMenuTests : Play
     }
 
     [Fact]
-    public void M8_MoreInfoCallsTheServiceLineAndBattleModeIsUnlocked()
+    public void MoreInfoCallsTheServiceLineAndBattleModeIsUnlocked()
     {
         Do("click MoreInfo", "click UnlockBattle");
         Assert.Contains("Kefu", output.ToString());

@@ -5,7 +5,7 @@ using Xunit;
 public class PartsTests : Play
 {
     [Fact]
-    public void L1_PlayerMoveOnSphereMovesWithTheAxesAlongTheViewAndStaysOnTheSurface()
+    public void PlayerMoveOnSphereMovesWithTheAxesAlongTheViewAndStaysOnTheSurface()
     {
         PlayerMoveOnSphere walker = null;
         Engine.AddScene("Planet", () =>
@@ -32,7 +32,7 @@ public class PartsTests : Play
     }
 
     [Fact]
-    public void L2_SpawnInCircleSpawnsAmountCopiesWithinRadiusOnce()
+    public void SpawnInCircleSpawnsAmountCopiesWithinRadiusOnce()
     {
         SpawnInCircle spawner = null;
         Engine.AddScene("Field", () =>
@@ -67,7 +67,7 @@ public class PartsTests : Play
     }
 
     [Fact]
-    public void L3_DontDestoryObjectKeepsItsObjectAcrossASceneLoad()
+    public void DontDestoryObjectKeepsItsObjectAcrossASceneLoad()
     {
         GameObject kept = null;
         GameObject other = null;
