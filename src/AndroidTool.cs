@@ -44,7 +44,7 @@ public class AndroidTool : MonoBehaviour
     {
         // Replaces any callback already stored for this type rather than adding to it.
         actions[(int)type] = callBack;
-        Ad1Func(type);
+        VideoAd(type);
     }
     private static string objName = "AndroidObj";
 
@@ -62,7 +62,7 @@ public class AndroidTool : MonoBehaviour
     /// <summary>
     /// No ad is shown; the success callback fires at once with the enum value passed as text.
     /// </summary>
-    private void Ad1Func(AndroidToolEnum i = AndroidToolEnum.None)
+    private void VideoAd(AndroidToolEnum i = AndroidToolEnum.None)
     {
         int x = (int)i;
         Debug.Log(string.Format("视频广告{0}", i));
@@ -72,7 +72,7 @@ public class AndroidTool : MonoBehaviour
     {
         Debug.Log("noDataVideo");
     }
-    public void Ad2Func()
+    public void InterstitialAd()
     {
         Debug.Log(string.Format("插屏广告"));
     }

@@ -115,7 +115,7 @@ public class GamePlayUIManager : MonoBehaviour
 
     public void GamePause()
     {
-        AndroidTool.single.Ad2Func();
+        AndroidTool.single.InterstitialAd();
         gamePauseUI.SetActive(true);
         gamePlayUI.SetActive(false);
         
@@ -201,7 +201,7 @@ public class GamePlayUIManager : MonoBehaviour
 
     public void GameLose()
     {
-        AndroidTool.single.Ad2Func();
+        AndroidTool.single.InterstitialAd();
         Debug.Log("死亡");
         gamePlayUI.SetActive(false);
         gameLoseUI.SetActive(true);
