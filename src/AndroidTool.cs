@@ -64,9 +64,8 @@ public class AndroidTool : MonoBehaviour
     /// </summary>
     private void VideoAd(AndroidToolEnum i = AndroidToolEnum.None)
     {
-        int x = (int)i;
         Debug.Log(string.Format("视频广告{0}", i));
-        AdSuccessCallBack(x.ToString());
+        AdSuccessCallBack(((int)i).ToString());
     }
     private void NoDataValue()
     {
