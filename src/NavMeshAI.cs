@@ -284,12 +284,11 @@ public class NavMeshAI : MonoBehaviour
             }
         }
 
-        Path resultPath = new Path
+        return new Path
         {
             transform = result,
             intervalTime = 0
         };
-        return resultPath;
     }
 
     //获取离目标点较为远的路线
@@ -309,12 +308,11 @@ public class NavMeshAI : MonoBehaviour
             }
         }
 
-        Path resultPath = new Path
+        return new Path
         {
             transform = result,
             intervalTime = 0
         };
-        return resultPath;
     }
 
     public int GetFixedLength()
