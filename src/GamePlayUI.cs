@@ -107,9 +107,7 @@ public class GamePlayUI : MonoBehaviour
     //更新血量
     void UpdateHp()
     {
-        int hp = playerManager.hp;
-
-        hpImg.fillAmount = (float)hp / playerManager.maxHp; //填充血量条
+        hpImg.fillAmount = (float)playerManager.hp / playerManager.maxHp; //填充血量条
         if (lastHp <= 0)
         {
             lastHp = playerManager.hp;
