@@ -270,25 +270,7 @@ public class NavMeshAI : MonoBehaviour
     {
         // Picks the transform farthest in a straight line from the agent. Ties keep the earlier
         // entry, and transforms must not be empty. The result is a Path with zero wait.
-        Vector3 thisPos = transform.position;
-        Transform result = transforms[0];
-        float farthestDistance = (thisPos - result.position).magnitude;
-        for (int i = 1; i < transforms.Length; i++)
-        {
-            Transform candidate = transforms[i];
-            float distance = (thisPos - candidate.position).magnitude;
-            if (distance > farthestDistance)
-            {
-                farthestDistance = distance;
-                result = candidate;
-            }
-        }
-
-        return new Path
-        {
-            transform = result,
-            intervalTime = 0
-        };
+        return GetFarthestPath(transforms, transform.position);
     }
 
     //获取离目标点较为远的路线
