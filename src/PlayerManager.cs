@@ -273,7 +273,6 @@ public class PlayerManager : MonoBehaviour, IDestructibleObjects
                 if (inSmoking)
                 {
                     StopSmoking();
-                    inSmoking = false;
                 }
             }
         }
